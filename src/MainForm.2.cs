@@ -322,7 +322,7 @@ namespace CustomExplorer
 
             if (PathDeleted)
             {
-                SoftBlink(button23, Color.FromArgb(30, 30, 30), Color.Red, turn_time: 2000, loop: false);
+                SoftBlink(button23, Color.FromArgb(30, 30, 30), Color.Red, CycleTime_ms: 2000, BkClr: true);
                 button23.Visible = true;
             }
             Console.WriteLine($"SoftBlink>{timer.ElapsedMilliseconds - time}");
@@ -373,6 +373,13 @@ namespace CustomExplorer
 
         void MainForm_FormClosing(object sender, FormClosingEventArgs e)
         {
+            // With SaveOnTray the window goes to the tray instead; the tray's "Выход" still exits.
+            if (SettingsExplorer.SaveOnTray && e.CloseReason == CloseReason.UserClosing)
+            {
+                e.Cancel = true;
+                if (OpenWindow) ShowCloseWindow();
+                return;
+            }
             CloseProgramm();
         }
 

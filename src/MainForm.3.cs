@@ -243,41 +243,34 @@ namespace CustomExplorer
         /// </summary>
         void FindPath(string path, string name, bool FindOnPath, string[] blacklist, string find_inside = "", long max_size = -1, string extension = "", bool reqistr = false)
         {
+            // An empty find_inside means a search by name or path: files and folders are listed
+            // when their name (or full path) holds the lowercased query.
             void Analyze(string p)
             {
                 try
                 {
+                    if (find_inside == "")
+                    {
+                        if ((FindOnPath ? p : Path.GetFileName(p)).ToLower().Contains(name))
+                        {
+                            Invoke(new Action(() => listBox1.Items.Add(p)));
+                            CountFind++;
+                        }
+                    }
                     // Files that cannot be read are silently skipped, but they are still counted
                     // in CountCheck below.
-                    string data = File.ReadAllText(p);
-                    if (!reqistr)
-                        data = data.ToLower();
-
-                    if (data.Contains(find_inside))
+                    else if (p.EndsWith(extension) && (max_size == -1 || new FileInfo(p).Length <= max_size)
+                        && (SettingsExplorer.SearchBinary || !BinaryExtension.Contains(Path.GetExtension(p).ToLower())))
                     {
-                        Invoke(new Action(() => listBox1.Items.Add("\"" + p + "\"")));
-                        CountFind++;
-                    }
-                }
-                catch
-                {
-                }
-                CountCheck++;
-            }
+                        string data = File.ReadAllText(p);
+                        if (!reqistr)
+                            data = data.ToLower();
 
-            async void Execute(string p)
-            {
-                try
-                {
-                    Thread.Sleep(1000);
-                    string data = File.ReadAllText(p);
-                    if (!reqistr)
-                        data = data.ToLower();
-
-                    if (data.Contains(find_inside))
-                    {
-                        CountFind++;
-                        Invoke(new Action(() => listBox1.Items.Add("\"" + p + "\"")));
+                        if (data.Contains(find_inside))
+                        {
+                            Invoke(new Action(() => listBox1.Items.Add(p)));
+                            CountFind++;
+                        }
                     }
                 }
                 catch
@@ -289,43 +282,60 @@ namespace CustomExplorer
             void Worker()
             {
                 Thread.CurrentThread.Priority = ThreadPriority.Lowest;
-                foreach (string folders in Directory.GetDirectories(path))
+                string[] folders, files;
+                try
                 {
+                    folders = Directory.GetDirectories(path);
+                    files = Directory.GetFiles(path);
+                }
+                catch
+                {
+                    // A folder that cannot be listed goes to the search cache and is skipped from
+                    // now on.
+                    lock (BlackList)
+                    {
+                        BlackList.Add(path);
+                        ChangeBlackList = true;
+                    }
+                    return;
+                }
+                foreach (string folder in folders)
+                {
+                    if (StopFind) return;
                     // Blacklisted folders are skipped before recursion, so nothing beneath them is
                     // visited.
-                    if (!blacklist.Contains(folders))
+                    if (!blacklist.Contains(folder) && !BlackList.Contains(folder))
                     {
-                        FindPath(folders, name, FindOnPath, blacklist, find_inside, max_size, extension, reqistr);
+                        if (find_inside == "")
+                            Analyze(folder);
+                        FindPath(folder, name, FindOnPath, blacklist, find_inside, max_size, extension, reqistr);
                     }
                 }
-                foreach (string files in Directory.GetFiles(path))
+                foreach (string file in files)
                 {
-                    Analyze(files);
+                    if (StopFind) return;
+                    Analyze(file);
                 }
             }
 
             // With MultiTaskFind on, every call to FindPath starts its own thread, and the
             // recursion into each subfolder starts a further thread. The priority set here is
-            // overridden to Lowest as soon as Worker runs.
+            // overridden to Lowest as soon as Worker runs. count_work counts the running threads,
+            // so the search is not taken as finished while any of them works.
             if (SettingsExplorer.MultiTaskFind)
             {
-                Thread th = new Thread(Worker);
+                Interlocked.Increment(ref count_work);
+                Thread th = new Thread(() =>
+                {
+                    Worker();
+                    Interlocked.Decrement(ref count_work);
+                });
                 th.Priority = ThreadPriority.Highest;
                 th.Start();
             }
             else
             {
-                foreach (string folders in Directory.GetDirectories(path))
-                {
-                    if (!blacklist.Contains(folders))
-                    {
-                        Analyze(folders);
-                    }
-                }
-                foreach (string files in Directory.GetFiles(path))
-                {
-                    Execute(files);
-                }
+                Worker();
             }
         }
 
@@ -362,9 +372,10 @@ namespace CustomExplorer
 
         public static string[] GetBlackList()
         {
-            // lw is the root of the system drive and already ends in a backslash, so the folder
-            // names below can be appended to it directly.
-            string lw = Path.GetPathRoot(Environment.SystemDirectory);
+            // lw is the root of the system drive and already ends in a separator, so the folder
+            // names below can be appended to it directly. The separator added keeps a path to take
+            // the root of where SystemDirectory is empty (Mono), giving "/".
+            string lw = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
 
             // Entries are matched exactly against the full paths returned by
             // Directory.GetDirectories, so spelling and casing must agree with what the file
@@ -443,11 +454,11 @@ namespace CustomExplorer
         {
             if (textBox1.Text != "")
             {
-                // A trailing backslash is added so that the text is a folder path and can be
+                // A trailing separator is added so that the text is a folder path and can be
                 // searched from its root.
-                if (textBox2.Text != "" && textBox2.Text[textBox2.Text.Length-1] != '\\')
+                if (textBox2.Text != "" && textBox2.Text[textBox2.Text.Length-1] != Path.DirectorySeparatorChar)
                 {
-                    textBox2.Text += "\\";
+                    textBox2.Text += Path.DirectorySeparatorChar;
                 }
                 // проверка пути
                 if (!Directory.Exists(textBox2.Text) && comboBox2.SelectedIndex == -1)
@@ -723,9 +734,9 @@ namespace CustomExplorer
                 PressKey = false;
             }
 
-            // While any tracked task is Running, the search counts as still active. An exception
-            // while enumerating Tasks is also treated as active.
-            bool cnt = false;
+            // While any tracked task is Running, or a search thread works, the search counts as
+            // still active. An exception while enumerating Tasks is also treated as active.
+            bool cnt = count_work > 0;
             try
             {
                 foreach (Task task in Tasks)

@@ -7,7 +7,6 @@ using System.Linq;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using Microsoft.Win32;
-using IWshRuntimeLibrary;
 
 
 namespace CustomExplorer

@@ -9,15 +9,146 @@ using System.Drawing.Text;
 using System.IO;
 using System.Linq;
 using System.Management;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
+using System.Xml;
+using System.Xml.Linq;
+using System.Xml.Serialization;
 
 namespace CustomExplorer
 {
     public partial class MainForm : Form
     {
+        #region Fields
+        bool OpenWindow = true;
+        bool ExitProgramm;
+        bool PathDeleted;
+        bool Group;
+        string NameGroup = "";
+        Button MenuShowButton;
+        Panel temp;
+        TextBox tempBox;
+        Image ImageGroup;
+        Image ImageFolder;
+        double TimeToStart;
+        public bool UpdateFavorite;
+        bool FirstOpenPerformance = true;
+        PerformanceCounter performanceCounterCPU;
+        List<string> BlackList = new List<string>();
+        bool ChangeBlackList;
+        List<Task> Tasks = new List<Task>();
+        Stopwatch TimeToSpentFind = new Stopwatch();
+        bool StopFind = true;
+        int CountCheck;
+        int CountFind;
+        int count_work;
+        bool PressKey;
+        int IndexListBox = -1;
+        List<string> Disks = new List<string>();
+        bool ViewChanges;
+        // Не читаются при поиске по содержимому, пока SearchBinary выключен
+        string[] BinaryExtension = { ".exe", ".dll", ".sys", ".bin", ".dat", ".iso", ".img", ".msi", ".cab", ".zip", ".rar", ".7z", ".gz", ".tar", ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".ico", ".mp3", ".wav", ".mp4", ".avi", ".mkv", ".pdf", ".doc", ".xls", ".db", ".so" };
+        Widget Widget;
+
+        [System.Runtime.InteropServices.DllImport("Gdi32.dll", EntryPoint = "CreateRoundRectRgn")]
+        private static extern IntPtr CreateRoundRectRgn(int nLeftRect, int nTopRect, int nRightRect, int nBottomRect, int nWidthEllipse, int nHeightEllipse);
+
+        struct Translator
+        {
+            public Dictionary<string, string> Lang;
+        }
+        #endregion
+
+        #region LoadSettings
+        /// <summary>
+        /// Every public field of SettingsExplorer is stored as its own element; the current profile
+        /// is stored by name. A missing or unreadable file leaves the defaults.
+        /// </summary>
+        private void LoadSettings()
+        {
+            try
+            {
+                XElement root = XElement.Load(@"Settings\Settings.xml");
+                foreach (FieldInfo field in typeof(SettingsExplorer).GetFields())
+                {
+                    XElement element = root.Element(field.Name);
+                    if (element != null && field.Name != "Profile")
+                    {
+                        field.SetValue(null, new XmlSerializer(field.FieldType, new XmlRootAttribute(field.Name)).Deserialize(element.CreateReader()));
+                    }
+                }
+                SettingsExplorer.Profile = SettingsExplorer.Profiles.FirstOrDefault(i => i.Name == (string)root.Element("Profile"));
+            }
+            catch
+            {
+            }
+        }
+        #endregion
+
+        #region SaveSettigns
+        private void SaveSettigns()
+        {
+            XElement root = new XElement("SettingsExplorer");
+            foreach (FieldInfo field in typeof(SettingsExplorer).GetFields())
+            {
+                if (field.Name == "Profile") continue;
+                XDocument document = new XDocument();
+                using (XmlWriter writer = document.CreateWriter())
+                {
+                    new XmlSerializer(field.FieldType, new XmlRootAttribute(field.Name)).Serialize(writer, field.GetValue(null));
+                }
+                root.Add(document.Root);
+            }
+            root.Add(new XElement("Profile", SettingsExplorer.Profile?.Name));
+            Directory.CreateDirectory("Settings");
+            root.Save(@"Settings\Settings.xml");
+        }
+        #endregion
+
+        #region GetDisks
+        private void GetDisks()
+        {
+            comboBox2.Items.Add("Все диски");
+            foreach (DriveInfo drive in DriveInfo.GetDrives())
+            {
+                if (drive.IsReady)
+                {
+                    Disks.Add(drive.Name);
+                    comboBox2.Items.Add(drive.Name);
+                    comboBox4.Items.Add(drive.Name);
+                }
+            }
+        }
+        #endregion
+
+        #region PrintChangesVersion
+        private void PrintChangesVersion()
+        {
+            label11.Text = "Версия " + Version.version + ":\n" +
+                "- ярлыки программ в избранном и в группах\n" +
+                "- виджет избранного на рабочем столе\n" +
+                "- профили избранного\n" +
+                "- производительность системы";
+        }
+        #endregion
+
+        #region TranslateControl
+        private void TranslateControl(Control control, ref Translator t)
+        {
+            if (t.Lang.ContainsKey(control.Text))
+            {
+                control.Text = t.Lang[control.Text];
+            }
+            foreach (Control c in control.Controls)
+            {
+                TranslateControl(c, ref t);
+            }
+        }
+        #endregion
+
         #region SetSettings
         private void SetSettings()
         {
