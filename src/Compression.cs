@@ -133,9 +133,9 @@ namespace CustomExplorer
             {
                 for (int i = 0; i < items.Length; i++)
                 {
-                    // If the first block is all zeros it matches the zeroed saveItems and is
-                    // counted as a run of zeros from the start.
-                    if(saveItems[i] != items[i])
+                    // The first block always starts a run, even when it matches the zeroed
+                    // saveItems.
+                    if(fgh || saveItems[i] != items[i])
                     {
                         if(fgh)
                         {
