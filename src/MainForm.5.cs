@@ -265,7 +265,7 @@ namespace CustomExplorer
         {
             // The path is built from the profile folder plus "Downloads", not looked up as a known
             // folder, so a moved Downloads folder is not followed.
-            textBox3.Text = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "\\Downloads";
+            textBox3.Text = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.UserProfile), "Downloads");
         }
         private void checkBox7_CheckedChanged(object sender, EventArgs e)
         {

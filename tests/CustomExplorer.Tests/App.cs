@@ -32,6 +32,7 @@ namespace CustomExplorer.Tests
             Log = Path.Combine(Dir, "stub.log");
             Environment.SetEnvironmentVariable("STUB_LOG", Log);
             typeof(SettingsExplorer).TypeInitializer.Invoke(null, null);
+            SettingsExplorer.Profile = null;
             settings?.Invoke();
             Form = new MainForm();
             Form.Show();

@@ -1,3 +1,5 @@
+using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -17,6 +19,23 @@ namespace CustomExplorer.Tests
                     app.Click(button);
                     Assert.Equal(page, tabs.SelectedTab.Name);
                 }
+            }
+        }
+
+        [Fact]
+        public void EachSettingsLinkShowsOnlyItsPage()
+        {
+            using (App app = new App())
+            {
+                app.Click("button4");
+                Control.ControlCollection pages = app.Get<FlowLayoutPanel>("flowLayoutPanel2").Controls;
+                var links = app.Get<FlowLayoutPanel>("flowLayoutPanel1").Controls.OfType<LinkLabel>().Concat(app.Get<FlowLayoutPanel>("flowLayoutPanel5").Controls.OfType<LinkLabel>());
+                foreach (LinkLabel link in links.Where(l => l != app.Get<LinkLabel>("linkLabel5")))
+                {
+                    typeof(LinkLabel).GetMethod("OnLinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(link, new object[] { new LinkLabelLinkClickedEventArgs(link.Links[0]) });
+                    Assert.Equal(new[] { link.Text }, pages.Cast<Control>().Where(c => c.Visible).Select(c => c.Text));
+                }
+                Assert.Equal(9, links.Count() - 1);
             }
         }
     }
