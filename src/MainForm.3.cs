@@ -734,15 +734,16 @@ namespace CustomExplorer
                 PressKey = false;
             }
 
-            // While any tracked task is Running, or a search thread works, the search counts as
-            // still active. An exception while enumerating Tasks is also treated as active.
+            // While any tracked task is not completed (queued or running), or a search thread
+            // works, the search counts as still active. An exception while enumerating Tasks is
+            // also treated as active.
             bool cnt = count_work > 0;
             try
             {
                 foreach (Task task in Tasks)
                 {
                     if (task != null)
-                        if (task.Status == TaskStatus.Running)
+                        if (!task.IsCompleted)
                         {
                             cnt = true;
                             break;
