@@ -71,7 +71,7 @@ namespace CustomExplorer
         {
             try
             {
-                XElement root = XElement.Load(@"Settings\Settings.xml");
+                XElement root = XElement.Parse(File.ReadAllText(@"Settings\Settings.xml"));
                 foreach (FieldInfo field in typeof(SettingsExplorer).GetFields())
                 {
                     XElement element = root.Element(field.Name);
