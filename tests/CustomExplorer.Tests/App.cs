@@ -63,6 +63,15 @@ namespace CustomExplorer.Tests
             Pump(50);
         }
 
+        /// <summary>
+        /// CloseNotif disposes the tray icon's Icon, the form's default one that Mono shares with
+        /// every later form: a test that closes the program gives the tray a copy first.
+        /// </summary>
+        public void KeepIcon()
+        {
+            Get<NotifyIcon>("notifyIcon").Icon = (System.Drawing.Icon)Form.Icon.Clone();
+        }
+
         public string[] Opened()
         {
             return File.Exists(Log) ? File.ReadAllLines(Log) : new string[0];

@@ -38,7 +38,12 @@ namespace CustomExplorer.Tests
 
         static void Run(Type type, object o, string name) => type.GetMethod(name, Any).Invoke(o, new object[] { null, EventArgs.Empty });
         static Task PickFolder(string path) => Dialog(d => { ((FolderBrowserDialog)d).SelectedPath = path; Run(typeof(FolderBrowserDialog), d, "OnClickOKButton"); });
-        static Task PickFile(string path) => Dialog(d => { ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = path; Run(typeof(FileDialog), d, "OnClickOpenSaveButton"); });
+        static Task PickFile(string path)
+        {
+            // Mono's file dialog opens on the desktop folder when its last one is gone, and stops on a message when that is missing too.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop));
+            return Dialog(d => { ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(d)).Text = path; Run(typeof(FileDialog), d, "OnClickOpenSaveButton"); });
+        }
         static Control.ControlCollection Panel(App app) => app.Get<FlowLayoutPanel>("FavoriteFolderPanel").Controls;
         static string[] Shown(App app) => Panel(app).Cast<Control>().Select(c => c.Name).ToArray();
 
@@ -313,8 +318,6 @@ namespace CustomExplorer.Tests
             Wait(() => Shown(app).SequenceEqual(new[] { "G", Full("other") }));
         }
 
-        // CloseNotif disposes the tray's icon: the form's, shared by every MainForm.
-        static void KeepIcon(App app) => app.Get<NotifyIcon>("notifyIcon").Icon = (Icon)app.Form.Icon.Clone();
         static CheckBox Box(App app, string name) => app.Get<CheckBox>(name);
         static NumericUpDown Num(App app, string name) => app.Get<NumericUpDown>(name);
 
@@ -353,7 +356,7 @@ namespace CustomExplorer.Tests
                 app.Call("cbf_2_Click", Box(app, "cbf_TopLeft"), EventArgs.Empty);
                 app.Call("cbg_2_Click", Box(app, "cbg_BottomRight"), EventArgs.Empty);
                 Assert.Equal(expected, Settings());
-                KeepIcon(app);
+                app.KeepIcon();
                 app.Form.Close();
                 App.Pump(100);
             }
@@ -375,7 +378,7 @@ namespace CustomExplorer.Tests
             using App app = Start(() => SettingsExplorer.SaveOnTray = true);
             Wait(() => app.Get<NotifyIcon>("notifyIcon").ContextMenu != null);
             MenuItem exit = app.Get<NotifyIcon>("notifyIcon").ContextMenu.MenuItems["exit"];
-            KeepIcon(app);
+            app.KeepIcon();
             app.Form.Close();
             App.Pump(100);
             Assert.False(app.Form.IsDisposed);

@@ -126,11 +126,22 @@ namespace CustomExplorer.Tests
             {
                 app.Get<CheckBox>("checkBox19").Checked = false;
                 ListBox list = app.Get<ListBox>("listBox1");
+                Button button = app.Get<Button>("button7");
+                string pressed = null;
+                // Results keep the message queue busy, so the stop is pressed from a timer tick, as a user's click would come.
+                Timer timer = new Timer { Interval = 10 };
+                timer.Tick += (s, e) =>
+                {
+                    if (list.Items.Count == 0) return;
+                    timer.Stop();
+                    pressed = button.Text;
+                    button.PerformClick();
+                };
+                timer.Start();
                 Start(app, 1, "needle", Many(app, 1, 2000));
-                Assert.Equal("Остановить", app.Get<Button>("button7").Text);
-                Assert.True(App.WaitFor(() => list.Items.Count > 0));
-                app.Click("button7");
-                Assert.Equal("Начать", app.Get<Button>("button7").Text);
+                Assert.True(App.WaitFor(() => pressed != null));
+                Assert.Equal("Остановить", pressed);
+                Assert.Equal("Начать", button.Text);
                 int n = list.Items.Count;
                 App.Pump(1000);
                 Assert.InRange(list.Items.Count, n, Math.Min(n + 1, 1999));
@@ -165,8 +176,7 @@ namespace CustomExplorer.Tests
                 Assert.Equal(new[] { bad }, app.Get<List<string>>("BlackList"));
                 Assert.True(app.Get<bool>("ChangeBlackList"));
                 Assert.Equal(files, Find(app, 1, "x", r));
-                // Closing disposes the tray icon's Icon, which is the shared default form icon later tests need.
-                app.Get<NotifyIcon>("notifyIcon").Icon = (System.Drawing.Icon)app.Form.Icon.Clone();
+                app.KeepIcon();
                 app.Form.Close();
                 Assert.Equal(new[] { bad }, File.ReadAllLines(Path.Combine(app.Dir, Cache)));
             }

@@ -75,8 +75,7 @@ namespace CustomExplorer.Tests
                     Process.Start("xdotool", "keyup ctrl+shift").WaitForExit();
                 }
 
-                // CloseNotif disposes the tray icon's Icon, which is the form's shared default one.
-                icon.Icon = new Icon(app.Form.Icon, 16, 16);
+                app.KeepIcon();
                 items[3].PerformClick();
                 Assert.Null(app.Get<NotifyIcon>("notifyIcon"));
                 Assert.Contains("<Name>Второй</Name>", File.ReadAllText(@"Settings\Settings.xml"));
