@@ -91,8 +91,8 @@ namespace CustomExplorer
             for (int i = 0; i < lenght - count1; i++)
                 bytes.Add(0);
 
-            // With lenght 2, only the low two bytes survive, so a run longer than 65535 blocks
-            // loses its high part.
+            // With lenght 2, only the low two bytes survive, so Start closes a run at 65535
+            // blocks.
             if(bytes.Count > lenght)
             {
                 for (int v = bytes.Count - 1; v >= lenght; v--)
@@ -134,8 +134,9 @@ namespace CustomExplorer
                 for (int i = 0; i < items.Length; i++)
                 {
                     // The first block always starts a run, even when it matches the zeroed
-                    // saveItems.
-                    if(fgh || saveItems[i] != items[i])
+                    // saveItems. A run whose count fills LenByteNumber bytes is closed, and the
+                    // same block starts a new one.
+                    if(fgh || saveItems[i] != items[i] || count == (1 << 8 * LenByteNumber) - 1)
                     {
                         if(fgh)
                         {

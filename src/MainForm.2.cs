@@ -279,6 +279,9 @@ namespace CustomExplorer
         /// </summary>
         private void MainForm_Load(object sender, EventArgs e)
         {
+            // Mono raises Load again when the window is re-created (ShowInTaskbar): the work runs
+            // once per start.
+            Load -= MainForm_Load;
             Stopwatch timer = new Stopwatch();
             timer.Start();
 
@@ -663,8 +666,10 @@ namespace CustomExplorer
             this.Invoke(new Action(() =>
             {
                 // Controls.Clear removes the buttons without disposing them, so their background
-                // images are released explicitly first.
-                foreach (Control ctrl in FavoriteFolderPanel.Controls)
+                // images are released first and the buttons disposed after, so that none paints
+                // a disposed image.
+                Control[] removed = FavoriteFolderPanel.Controls.Cast<Control>().ToArray();
+                foreach (Control ctrl in removed)
                 {
                     if (ctrl.BackgroundImage != null)
                     {
@@ -672,6 +677,10 @@ namespace CustomExplorer
                     }
                 }
                 this.FavoriteFolderPanel.Controls.Clear();
+                foreach (Control ctrl in removed)
+                {
+                    ctrl.Dispose();
+                }
             }));
 
             SetIconGroupFolder();
@@ -929,13 +938,13 @@ namespace CustomExplorer
                                 // display name is the last path segment: "C:\Work\Docs" becomes
                                 // "Docs".
                                 FavoriteFolder temp2 = i.Paths.FirstOrDefault(j => j.Path == path);
-                                if (temp2 == null || MessageBox.Show("Такая папка \"" + path.Split('\\').Last() + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                if (temp2 == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 {
 
                                     FavoriteFolder Folder = new FavoriteFolder();
 
                                     Folder.Path = path;
-                                    Folder.Name = path.Split('\\').Last();
+                                    Folder.Name = Path.GetFileName(path);
                                     Folder.GroupName = i.Name;
                                     i.Paths.Add(Folder);
                                     // The panel is redrawn after each added path, not once at the
@@ -950,10 +959,10 @@ namespace CustomExplorer
                     {
                         FavoriteFolder Folder = new FavoriteFolder();
                         FavoriteFolder temp2 = SettingsExplorer.Profile.FavoriteFolders.FirstOrDefault(j => j.Path == path);
-                        if (temp2 == null || MessageBox.Show("Такая папка \"" + path.Split('\\').Last() + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                        if (temp2 == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             Folder.Path = path;
-                            Folder.Name = path.Split('\\').Last();
+                            Folder.Name = Path.GetFileName(path);
                             SettingsExplorer.Profile.FavoriteFolders.Add(Folder);
                             this.GetFavoriteFolder();
                         }

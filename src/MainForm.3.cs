@@ -259,7 +259,7 @@ namespace CustomExplorer
                     }
                     // Files that cannot be read are silently skipped, but they are still counted
                     // in CountCheck below.
-                    else if (p.EndsWith(extension) && (max_size == -1 || new FileInfo(p).Length <= max_size)
+                    else if (p.EndsWith(extension, StringComparison.OrdinalIgnoreCase) && (max_size == -1 || new FileInfo(p).Length <= max_size)
                         && (SettingsExplorer.SearchBinary || !BinaryExtension.Contains(Path.GetExtension(p).ToLower())))
                     {
                         string data = File.ReadAllText(p);
@@ -290,12 +290,15 @@ namespace CustomExplorer
                 }
                 catch
                 {
-                    // A folder that cannot be listed goes to the search cache and is skipped from
-                    // now on.
+                    // A folder that cannot be listed goes to the search cache, once, and is skipped
+                    // from now on.
                     lock (BlackList)
                     {
-                        BlackList.Add(path);
-                        ChangeBlackList = true;
+                        if (!BlackList.Contains(path))
+                        {
+                            BlackList.Add(path);
+                            ChangeBlackList = true;
+                        }
                     }
                     return;
                 }
@@ -904,6 +907,7 @@ namespace CustomExplorer
             listBox6.Items.Clear();
             listBox5.Items.Clear();
             listBox8.Items.Clear();
+            listBox9.Items.Clear();
             foreach (GroupFavoriteFolder group in SettingsExplorer.Profile.FavoriteGroups)
             {
                 listBox2.Items.Add(group.Name);

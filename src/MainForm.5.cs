@@ -143,8 +143,10 @@ namespace CustomExplorer
 
         private void textBox2_TextChanged(object sender, EventArgs e)
         {
-            // Typing a path by hand clears the combo selection so it no longer looks chosen.
-            comboBox2.SelectedIndex = -1;
+            // Typing a path by hand clears the combo selection so it no longer looks chosen; the
+            // box emptied by a drive pick leaves that pick.
+            if (textBox2.Text != "")
+                comboBox2.SelectedIndex = -1;
         }
 
         private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
@@ -201,9 +203,9 @@ namespace CustomExplorer
             if (selected.ID==1)
             {
                 GroupFavoriteFolder group = (GroupFavoriteFolder)treeView1.SelectedNode.Tag;
-                // The check runs against all groups, including the selected one, so saving the
-                // same name with only the widget flag changed is refused.
-                if (SettingsExplorer.Profile.FavoriteGroups.FirstOrDefault(i => i.Name == textBox4.Text) != null)
+                // The check leaves out the selected group, so it can be saved under its own name
+                // with only the widget flag changed.
+                if (SettingsExplorer.Profile.FavoriteGroups.FirstOrDefault(i => i != group && i.Name == textBox4.Text) != null)
                 {
                     MessageBox.Show("Такое имя уже присвоено!", "Группы и папки");
                     return;
@@ -211,9 +213,13 @@ namespace CustomExplorer
                 group.Name = textBox4.Text;
                 group.WidgetView = checkBox25.Checked;
                 treeView1.SelectedNode.Text = textBox4.Text;
-                // The folders record their group only by name, so each one is updated here.
-                // Without this, deleting them later would fail to find their group.
+                // The folders and links record their group only by name, so each one is updated
+                // here. Without this, deleting them later would fail to find their group.
                 foreach (FavoriteFolder i in group.Paths)
+                {
+                    i.GroupName = group.Name;
+                }
+                foreach (FavoriteLink i in group.FavoriteLink)
                 {
                     i.GroupName = group.Name;
                 }

@@ -339,8 +339,8 @@ namespace CustomExplorer
         private void button40_Click(object sender, EventArgs e)
         {
             if (listBox9.SelectedIndex == 0 || listBox9.SelectedIndex == -1) { return; }
-            // The group is looked up by the name selected in listBox8. If no group is selected
-            // there, SelectedItem is null and this throws.
+            // The group is looked up by the name selected in listBox8; listBox9 holds links only
+            // while a group is selected there (SetFavoriteGroup clears both).
             GroupFavoriteFolder group = SettingsExplorer.Profile.FavoriteGroups.FirstOrDefault(i => i.Name == listBox8.SelectedItem.ToString());
             if (group == null) { return; }
             FavoriteLink favor = group.FavoriteLink[(int)listBox9.SelectedIndex - 1];

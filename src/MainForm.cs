@@ -504,17 +504,18 @@ namespace CustomExplorer
                                     // animated.
                                     if (changeBack)
                                     {
-                                        // These assignments run on the pool thread without Invoke.
-                                        c.BackColor = color;
+                                        // These assignments run on the pool thread, so they go
+                                        // through Invoke.
+                                        Invoke(new Action(() => c.BackColor = color));
                                     }
                                     else
                                     {
-                                        c.ForeColor = color;
+                                        Invoke(new Action(() => c.ForeColor = color));
                                     }
                                 }
                                 // Restores black text once loading ends, whatever phase the fade
                                 // stopped at.
-                                c.ForeColor = Color.Black;
+                                Invoke(new Action(() => c.ForeColor = Color.Black));
                             });
                         }
                     }

@@ -29,6 +29,9 @@ namespace CustomExplorer
                 string[] folders;
                 try
                 {
+                    // Folder links (reparse points) are not followed: on Linux /proc and /sys hold
+                    // links back up the tree.
+                    if ((File.GetAttributes(path) & FileAttributes.ReparsePoint) != 0) return;
                     folders = Directory.GetDirectories(path);
                 }
                 catch

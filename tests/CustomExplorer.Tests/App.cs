@@ -103,9 +103,9 @@ namespace CustomExplorer.Tests
 
         /// <summary>
         /// Answers the next message box with the given result from another thread and gives its
-        /// text (Mono's MessageBoxForm keeps it in a private field).
+        /// text (Mono's MessageBoxForm keeps it in a private field); null when none shows within ms.
         /// </summary>
-        public static Task<string> Answer(DialogResult result = DialogResult.OK)
+        public static Task<string> Answer(DialogResult result = DialogResult.OK, int ms = 15000)
         {
             return Task.Run(() =>
             {
@@ -113,7 +113,7 @@ namespace CustomExplorer.Tests
                 Stopwatch watch = Stopwatch.StartNew();
                 while ((box = Application.OpenForms.Cast<Form>().ToArray().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm")) == null)
                 {
-                    if (watch.ElapsedMilliseconds > 15000) return null;
+                    if (watch.ElapsedMilliseconds > ms) return null;
                     Thread.Sleep(20);
                 }
                 string text = null;

@@ -20,7 +20,8 @@ namespace CustomExplorer.Tests
             WorkDir();
             byte[] text = System.Text.Encoding.UTF8.GetBytes("12345678abcdefghabcdefghabcdefgh12345678xyz");
             byte[] blocks = Enumerable.Repeat(text.Skip(8).Take(8), 100).SelectMany(b => b).ToArray();
-            foreach (byte[] data in new[] { text, new byte[8].Concat(text).ToArray(), blocks })
+            // 65,536 zero blocks: more than the 2-byte count of one run holds.
+            foreach (byte[] data in new[] { text, new byte[8].Concat(text).ToArray(), blocks, new byte[512 * 1024] })
             {
                 File.WriteAllBytes("in.bin", data);
                 Compression.Start("in.bin");

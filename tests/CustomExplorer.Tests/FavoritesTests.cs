@@ -115,20 +115,21 @@ namespace CustomExplorer.Tests
             PickFolder(a);
             app.Click("button3");
             FavoriteFolder added = P.FavoriteFolders.Single();
-            Assert.Equal((a, a.Split('\\').Last(), null), (added.Path, added.Name, added.GroupName));
+            Assert.Equal((a, "a", null), (added.Path, added.Name, added.GroupName));
             Assert.Equal(new[] { "G", a }, Shown(app));
+            Assert.Equal("a", Panel(app)[a].Text);
 
             PickFolder(a);
             Task<string> answer = App.Answer(DialogResult.No);
             app.Click("button3");
-            Assert.Contains("\"" + a.Split('\\').Last() + "\"", answer.Result);
+            Assert.Contains("\"a\"", answer.Result);
             Assert.Single(P.FavoriteFolders);
 
             Open(app, "G");
             PickFolder(b);
             app.Click("button3");
             added = P.FavoriteGroups[0].Paths.Single();
-            Assert.Equal((b, b.Split('\\').Last(), "G"), (added.Path, added.Name, added.GroupName));
+            Assert.Equal((b, "b", "G"), (added.Path, added.Name, added.GroupName));
             Assert.Equal(new[] { b }, Shown(app));
         }
 
@@ -148,7 +149,9 @@ namespace CustomExplorer.Tests
         {
             using App app = Start(() =>
             {
+                SettingsExplorer.AskForDeleteFolder = false;
                 P0.FavoriteGroups.Add(Group("G", Folder("in", MakeDir("in"))));
+                P0.FavoriteGroups[0].FavoriteLink.Add(new FavoriteLink { Name = "k", Path = "/k", GroupName = "G" });
                 P0.FavoriteGroups.Add(Group("Busy"));
                 P0.FavoriteFolders.Add(Folder("top", MakeDir("top")));
             });
@@ -168,6 +171,19 @@ namespace CustomExplorer.Tests
             Rename(tree.Nodes[0], "H");
             Assert.Equal(("H", "H"), (P.FavoriteGroups[0].Name, P.FavoriteGroups[0].Paths[0].GroupName));
             Assert.Equal(new[] { "H", "Busy", "Top" }, tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            // Saved under its own name, a group is marked for the widget.
+            Task<string> none = App.Answer(ms: 1000);
+            tree.SelectedNode = tree.Nodes[1];
+            app.Get<CheckBox>("checkBox25").Checked = true;
+            app.Click("button15");
+            Assert.Null(none.Result);
+            Assert.True(P.FavoriteGroups[1].WidgetView);
+
+            // The renamed group's link is deleted from its button.
+            app.Click("button1");
+            Open(app, "H");
+            Menu(app, "/k", "toolStripMenuItem7_Click");
+            Assert.Empty(P.FavoriteGroups[0].FavoriteLink);
         }
 
         [Fact]
@@ -206,6 +222,29 @@ namespace CustomExplorer.Tests
                 Assert.Equal(before, names());
                 Assert.Equal(1, list.SelectedIndex);
             }
+            // Opened again, the page has no group chosen and so no links to move.
+            Page(app, "Расположение");
+            Assert.Empty(app.Get<ListBox>("listBox9").Items);
+            app.Click("button40");
+        }
+
+        [Fact]
+        public void RedrawsWithFolderAndGroupIconsDisposeTheOldButtons()
+        {
+            using App app = Start(() =>
+            {
+                SettingsExplorer.ViewImageFolder = SettingsExplorer.ViewImageGroup = true;
+                P0.FavoriteGroups.Add(Group("G"));
+                P0.FavoriteFolders.Add(Folder("top", MakeDir("top")));
+            });
+            for (int i = 0; i < 8; i++)
+            {
+                Control[] old = Panel(app).Cast<Control>().ToArray();
+                app.Click("button1");
+                App.Pump(100);
+                Assert.All(old, c => Assert.True(c.IsDisposed));
+            }
+            Assert.Equal(new[] { "G", Full("top") }, Shown(app));
         }
 
         [Fact]

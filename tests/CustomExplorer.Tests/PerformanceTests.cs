@@ -71,6 +71,7 @@ namespace CustomExplorer.Tests
             {
                 app.Click("button33");
                 FlowLayoutPanel list = app.Get<FlowLayoutPanel>("flowLayoutPanel20"), tiles = app.Get<FlowLayoutPanel>("flowLayoutPanel18");
+                GroupBox group = app.Get<GroupBox>("SystemGroup");
                 LinkLabel refresh = null;
                 Func<LinkLabel[]> links = () => list.Controls.OfType<LinkLabel>().ToArray();
                 string[] adapters = Performance.AdapterNetworkInterface.GetAdapters().Keys.OrderBy(k => k).ToArray();
@@ -81,6 +82,8 @@ namespace CustomExplorer.Tests
                     Assert.Equal(adapters, tiles.Controls.Cast<Control>().Where(c => "Network".Equals(c.Tag)).Select(c => c.Name).OrderBy(k => k));
                     Control net = list.Controls["Сетевое оборудование"];
                     Assert.Equal(adapters, net.Controls.Cast<Control>().Select(p => p.Controls[0].Text).Where(adapters.Contains).OrderBy(k => k));
+                    // The group grows with its rows, so the last one lies inside it.
+                    Assert.InRange(list.Top + links().Last().Bottom, 0, group.DisplayRectangle.Bottom);
                 };
                 Assert.True(App.WaitFor(() => (refresh = links().FirstOrDefault(l => l.Text == "Обновить")) != null, 30000));
                 check();

@@ -78,21 +78,23 @@ namespace CustomExplorer.Tests
         {
             using (App app = new App())
             {
-                string r = Make(app, "a/Report.txt=Hello World", "a/notes.md=say hello", "b/pic.png=Hello", "b/other.log=nothing", "b/Hello", "b/big.txt=Hello" + new string('x', 1100000));
+                string r = Make(app, "a/Report.txt=Hello World", "a/notes.md=say hello", "b/pic.png=Hello", "b/other.log=nothing", "b/Hello", "b/big.txt=Hello" + new string('x', 1100000), "b/Report_final.TXT=hello");
                 app.Get<ComboBox>("comboBox6").SelectedIndex = 0;
                 app.Get<ComboBox>("comboBox5").SelectedIndex = 0;
                 Assert.Equal(Paths(r, "a/Report.txt", "b/big.txt"), Find(app, 2, "Hello", r));
                 Assert.True(app.Get<Panel>("panel2").Visible);
                 app.Get<ComboBox>("comboBox6").SelectedIndex = 1;
                 app.Get<ComboBox>("comboBox5").SelectedIndex = 1;
-                Assert.Equal(Paths(r, "a/Report.txt", "a/notes.md"), Find(app, 2, "HELLO", r));
+                Assert.Equal(Paths(r, "a/Report.txt", "a/notes.md", "b/Report_final.TXT"), Find(app, 2, "HELLO", r));
                 app.Get<TextBox>("textBox5").Text = "md";
                 Assert.Equal(Paths(r, "a/notes.md"), Find(app, 2, "hello", r));
+                app.Get<TextBox>("textBox5").Text = "txt";
+                Assert.Equal(Paths(r, "a/Report.txt", "b/Report_final.TXT"), Find(app, 2, "hello", r));
             }
         }
 
         [Fact]
-        public void EmptyQueryOrMissingFolderSearchesNothing()
+        public void EmptyQueryOrMissingFolderSearchesNothingAndADrivePickedAfterAPathIsSearched()
         {
             using (App app = new App())
             {
@@ -107,6 +109,18 @@ namespace CustomExplorer.Tests
                 Assert.StartsWith("Такого пути не существует!", box.Result);
                 Assert.Equal("Find", app.Get<Button>("button7").Name);
                 Assert.Equal(found, Items(app));
+
+                ComboBox drives = app.Get<ComboBox>("comboBox2");
+                app.Get<TextBox>("textBox2").Text = r;
+                drives.SelectedItem = "/";
+                Assert.Equal("/", drives.SelectedItem);
+                app.Get<CheckBox>("checkBox19").Checked = false;
+                app.Get<ComboBox>("comboBox1").SelectedIndex = 0;
+                app.Get<TextBox>("textBox1").Text = "/";
+                app.Click("button7");
+                Assert.True(App.WaitFor(() => app.Get<Button>("button7").Name == "Find", 60000));
+                Assert.Equal("/", drives.SelectedItem);
+                Assert.Contains(Items(app), i => !i.StartsWith(r));
             }
         }
 
@@ -176,9 +190,14 @@ namespace CustomExplorer.Tests
                 Assert.Equal(new[] { bad }, app.Get<List<string>>("BlackList"));
                 Assert.True(app.Get<bool>("ChangeBlackList"));
                 Assert.Equal(files, Find(app, 1, "x", r));
+                // A search folder that cannot be listed, even by root here, is cached once however often it is searched.
+                string proc = "/proc/1/fdinfo/";
+                Find(app, 1, "x", proc);
+                Find(app, 1, "x", proc);
+                Assert.Equal(new[] { bad, proc }, app.Get<List<string>>("BlackList"));
                 app.KeepIcon();
                 app.Form.Close();
-                Assert.Equal(new[] { bad }, File.ReadAllLines(Path.Combine(app.Dir, Cache)));
+                Assert.Equal(new[] { bad, proc }, File.ReadAllLines(Path.Combine(app.Dir, Cache)));
             }
         }
 
@@ -267,6 +286,12 @@ namespace CustomExplorer.Tests
                 Assert.True(App.WaitFor(() => status.Text == "Подгрузка кэша прервана"));
                 Assert.True(App.WaitFor(() => status.Text == ""));
                 Assert.False(File.Exists(Cache));
+
+                // Not interrupted, the walk ends (folder links are not followed) and writes the cache.
+                SettingsExplorer.LastUpdateCashFind = DateTime.UtcNow.AddMinutes(-61);
+                app.Call("StartUpdateCash");
+                Assert.True(App.WaitFor(() => status.Text.StartsWith("Подгрузка кэша завершена"), 120000));
+                Assert.Contains("/proc/1/fdinfo", File.ReadAllLines(Cache));
             }
         }
     }

@@ -56,14 +56,20 @@ namespace CustomExplorer.Tests
                 items[1].PerformClick();
                 Assert.True(App.WaitFor(() => app.Get<FlowLayoutPanel>("FavoriteFolderPanel").Controls.Cast<Control>().Any(c => c.Text == "new")));
 
+                // The settings file of an earlier exit is not loaded again when the window is re-created.
+                app.Call("SaveSettigns");
+                SettingsExplorer.Profile.FavoriteGroups.Add(new GroupFavoriteFolder { Name = "B" });
                 items[2].PerformClick();
                 Assert.Equal(FormWindowState.Minimized, State(app.Form));
                 Assert.False(app.Form.ShowInTaskbar || app.Get<bool>("OpenWindow"));
                 Assert.Equal("Показать", items[2].Text);
+                App.Pump(300);
                 app.Call("NotifyIcon_DoubleClick", null, EventArgs.Empty);
+                App.Pump(300);
                 Assert.Equal(FormWindowState.Normal, State(app.Form));
                 Assert.True(app.Form.ShowInTaskbar && app.Get<bool>("OpenWindow"));
                 Assert.Equal("Скрыть", items[2].Text);
+                Assert.Contains(SettingsExplorer.Profile.FavoriteGroups, g => g.Name == "B");
 
                 Process.Start("xdotool", "keydown ctrl+shift").WaitForExit();
                 try
@@ -79,6 +85,7 @@ namespace CustomExplorer.Tests
                 items[3].PerformClick();
                 Assert.Null(app.Get<NotifyIcon>("notifyIcon"));
                 Assert.Contains("<Name>Второй</Name>", File.ReadAllText(@"Settings\Settings.xml"));
+                Assert.Contains("<Name>B</Name>", File.ReadAllText(@"Settings\Settings.xml"));
             }
         }
 
