@@ -941,9 +941,9 @@ namespace CustomExplorer
             SystemGroup.TabStop = false;
             SystemGroup.Text = "Сведения о системе";
             // flowLayoutPanel20
+            flowLayoutPanel20.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left | AnchorStyles.Right;
             flowLayoutPanel20.AutoSize = true;
             flowLayoutPanel20.AutoSizeMode = AutoSizeMode.GrowAndShrink;
-            flowLayoutPanel20.Dock = DockStyle.Top;
             flowLayoutPanel20.FlowDirection = FlowDirection.TopDown;
             flowLayoutPanel20.Location = new Point(3, 16);
             flowLayoutPanel20.Size = new Size(549, 181);

@@ -74,6 +74,12 @@ namespace CustomExplorer.Tests
                 GroupBox group = app.Get<GroupBox>("SystemGroup");
                 LinkLabel refresh = null;
                 Func<LinkLabel[]> links = () => list.Controls.OfType<LinkLabel>().ToArray();
+                // The list is as high as its rows and the group grows with it, so the last row shows.
+                Action inside = () =>
+                {
+                    Assert.InRange(links().Last().Bottom, 0, list.Height);
+                    Assert.InRange(list.Bottom, 0, group.DisplayRectangle.Bottom);
+                };
                 string[] adapters = Performance.AdapterNetworkInterface.GetAdapters().Keys.OrderBy(k => k).ToArray();
                 Action check = () =>
                 {
@@ -82,14 +88,14 @@ namespace CustomExplorer.Tests
                     Assert.Equal(adapters, tiles.Controls.Cast<Control>().Where(c => "Network".Equals(c.Tag)).Select(c => c.Name).OrderBy(k => k));
                     Control net = list.Controls["Сетевое оборудование"];
                     Assert.Equal(adapters, net.Controls.Cast<Control>().Select(p => p.Controls[0].Text).Where(adapters.Contains).OrderBy(k => k));
-                    // The group grows with its rows, so the last one lies inside it.
-                    Assert.InRange(list.Top + links().Last().Bottom, 0, group.DisplayRectangle.Bottom);
+                    inside();
                 };
                 Assert.True(App.WaitFor(() => (refresh = links().FirstOrDefault(l => l.Text == "Обновить")) != null, 30000));
                 check();
                 LinkLabel cpu = links()[0];
                 app.Call("Menu_lb_LinkClicked", cpu, null);
                 Assert.True(list.Controls[cpu.Text].Visible);
+                inside();
                 Assert.Contains(list.Controls[cpu.Text].Controls.Cast<Control>(), p => p.Controls[0].Text == "Ядер" && p.Controls[1].Text == Performance.CPU.CoreCount.ToString());
                 app.Call("Menu_lb_LinkClicked", cpu, null);
                 Assert.False(list.Controls[cpu.Text].Visible);
