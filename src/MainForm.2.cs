@@ -666,19 +666,16 @@ namespace CustomExplorer
             this.Invoke(new Action(() =>
             {
                 // Controls.Clear removes the buttons without disposing them, so their background
-                // images are released first and the buttons disposed after, so that none paints
-                // a disposed image.
+                // images and the buttons themselves are disposed here, and none paints a disposed
+                // image.
                 Control[] removed = FavoriteFolderPanel.Controls.Cast<Control>().ToArray();
+                this.FavoriteFolderPanel.Controls.Clear();
                 foreach (Control ctrl in removed)
                 {
                     if (ctrl.BackgroundImage != null)
                     {
                         ctrl.BackgroundImage.Dispose();
                     }
-                }
-                this.FavoriteFolderPanel.Controls.Clear();
-                foreach (Control ctrl in removed)
-                {
                     ctrl.Dispose();
                 }
             }));
