@@ -62,11 +62,10 @@ namespace CustomExplorer
             Console.WriteLine(string.Format("{0} | {1}", oldBytesCount, newBytes.Count));
 
             file.Close();
-            file = new FileStream("test_2.txt", FileMode.Create);
             // Writing only the header length drops the stale bytes that padded out the last
-            // partial block.
-            file.Write(newBytes.ToArray(), 0, (int)oldBytesCount);
-            file.Close();
+            // partial block. The file is closed also when the data is shorter and Write throws.
+            using (file = new FileStream("test_2.txt", FileMode.Create))
+                file.Write(newBytes.ToArray(), 0, (int)oldBytesCount);
         }
 
         static int LenByteWord = 8;
@@ -176,23 +175,25 @@ namespace CustomExplorer
         {
 
 
-            using (FileStream sourceStream = new FileStream(sourceFile, FileMode.OpenOrCreate))
+            using (FileStream sourceStream = new FileStream(sourceFile, FileMode.Open))
             {
                 using (FileStream targetStream = File.Create(compressedFile))
                 {
-                    using (GZipStream compressionStream = new GZipStream(targetStream, CompressionLevel.Optimal))
+                    // The target stays open so that its length is read once the gzip stream has
+                    // written all of its data.
+                    using (GZipStream compressionStream = new GZipStream(targetStream, CompressionLevel.Optimal, true))
                     {
                         sourceStream.CopyTo(compressionStream);
-                        Console.WriteLine("Сжатие файла {0} завершено. Исходный размер: {1}  сжатый размер: {2}.",
-                            sourceFile, sourceStream.Length.ToString(), targetStream.Length.ToString());
                     }
+                    Console.WriteLine("Сжатие файла {0} завершено. Исходный размер: {1}  сжатый размер: {2}.",
+                        sourceFile, sourceStream.Length.ToString(), targetStream.Length.ToString());
                 }
             }
 
         }
         public static void Decompress(string compressedFile, string targetFile)
         {
-            using (FileStream sourceStream = new FileStream(compressedFile, FileMode.OpenOrCreate))
+            using (FileStream sourceStream = new FileStream(compressedFile, FileMode.Open))
             {
                 using (FileStream targetStream = File.Create(targetFile))
                 {

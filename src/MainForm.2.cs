@@ -251,10 +251,10 @@ namespace CustomExplorer
             foreach (Profile i in SettingsExplorer.Profiles)
             {
                 float s = ProfilesComboBox.CreateGraphics().MeasureString(i.Name, ProfilesComboBox.Font).Width;
-                // The running width already includes the 50-pixel padding, and it grows only when
-                // a name is wider than that. For example, names measuring 80.4 and 120.7 give 80 +
-                // 50 = 130, then 120 + 50 = 170.
-                if (width < s)
+                // The running width includes the 50-pixel padding, so it grows when a padded name
+                // is wider. For example, names measuring 80.4 and 100.7 give 80 + 50 = 130, then
+                // 100 + 50 = 150.
+                if (width < (int)s + 50)
                 {
                     width = (int)s + 50;
                 }
@@ -804,7 +804,8 @@ namespace CustomExplorer
                     {
                         // Reads the icon associated with the link target, so the path must exist
                         // when ViewIcon is set.
-                        button.Image = System.Drawing.Icon.ExtractAssociatedIcon(i.Path).ToBitmap();
+                        using (Icon icon = System.Drawing.Icon.ExtractAssociatedIcon(i.Path))
+                            button.Image = icon.ToBitmap();
                         button.ImageAlign = ContentAlignment.TopCenter;
                         button.BackColor = FavoriteFolderPanel.BackColor;
                         button.TextAlign = ContentAlignment.BottomCenter;

@@ -254,7 +254,7 @@ namespace CustomExplorer
                         if ((FindOnPath ? p : Path.GetFileName(p)).ToLower().Contains(name))
                         {
                             Invoke(new Action(() => listBox1.Items.Add(p)));
-                            CountFind++;
+                            Interlocked.Increment(ref CountFind);
                         }
                     }
                     // Files that cannot be read are silently skipped, but they are still counted
@@ -269,14 +269,14 @@ namespace CustomExplorer
                         if (data.Contains(find_inside))
                         {
                             Invoke(new Action(() => listBox1.Items.Add(p)));
-                            CountFind++;
+                            Interlocked.Increment(ref CountFind);
                         }
                     }
                 }
                 catch
                 {
                 }
-                CountCheck++;
+                Interlocked.Increment(ref CountCheck);
             }
 
             void Worker()

@@ -14,8 +14,8 @@ namespace CustomExplorer
         {
             listBox3.Items.Clear();
             // Placeholder nodes for empty groups are named "Null" and carry a null Tag, so they
-            // must be caught here before Tag is read.
-            if (treeView1.SelectedNode.Name == "Null")
+            // must be caught here, by the Tag, before Tag is read.
+            if (treeView1.SelectedNode.Tag == null)
             {
                 flowLayoutPanel4.Visible = false;
                 return;

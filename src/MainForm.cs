@@ -351,12 +351,13 @@ namespace CustomExplorer
 
         #region MainForm_Activated
         /// <summary>
-        /// OpenWindow is forced to false so ShowCloseWindow always takes the show branch on
-        /// activation. Skipped while the tray menu is not yet built.
+        /// OpenWindow is forced to false so ShowCloseWindow takes the show branch on activation of a
+        /// hidden window. Skipped while the tray menu is not yet built, and for a shown window, so
+        /// that a maximized one stays maximized.
         /// </summary>
         private void MainForm_Activated(object sender, EventArgs e)
         {
-            if (notifyIcon.ContextMenu == null)
+            if (notifyIcon.ContextMenu == null || OpenWindow)
             {
                 return;
             }
@@ -478,7 +479,7 @@ namespace CustomExplorer
                             {
                                 int delay = 3000;
                                 Control c = StatusLabel;
-                                Color backColor = StatusLabel.BackColor;
+                                Color backColor = (Color)Invoke(new Func<Color>(() => StatusLabel.BackColor));
                                 Color endColor = Color.Black;
                                 bool changeBack = false;
 
@@ -526,8 +527,8 @@ namespace CustomExplorer
 
         #region SetLang
         /// <summary>
-        /// Reads "key=value" lines; the first occurrence of a key wins. A line without "=" throws
-        /// on w[1], and text after a second "=" is dropped. The literal sequence \n becomes a
+        /// Reads "key=value" lines; the first occurrence of a key wins. A line without "=" is
+        /// skipped, and text after a second "=" is dropped. The literal sequence \n becomes a
         /// newline.
         /// </summary>
         private void SetLang()
@@ -539,7 +540,7 @@ namespace CustomExplorer
                 foreach (string line in File.ReadAllLines("test.txt"))
                 {
                     string[] w = line.Split('=');
-                    if (!t.Lang.ContainsKey(w[0]))
+                    if (w.Length > 1 && !t.Lang.ContainsKey(w[0]))
                     {
                         t.Lang.Add(w[0], w[1].Replace("\\n", "\n"));
                     }
@@ -681,6 +682,7 @@ namespace CustomExplorer
         {
             Task.Run(() =>
             {
+                performanceCounterCPU?.Dispose();
                 performanceCounterCPU = new PerformanceCounter();
                 performanceCounterCPU.CategoryName = "Processor";
                 performanceCounterCPU.CounterName = "% Processor Time";
@@ -697,7 +699,7 @@ namespace CustomExplorer
                 }
                 Invoke(new Action(() =>
                 {
-                    foreach (Control control in remove) { flowLayoutPanel18.Controls.Remove(control); }
+                    foreach (Control control in remove) { flowLayoutPanel18.Controls.Remove(control); control.Dispose(); }
                 }));
                 foreach (KeyValuePair<string, List<long>> ap in Performance.AdapterNetworkInterface.GetAdapters())
                 {
@@ -725,15 +727,17 @@ namespace CustomExplorer
                     Invoke(new Action(() =>
                     {
                         // Reset and clear run for every adapter, so the details list is rebuilt
-                        // from a fixed base height.
+                        // from a fixed base height. The cleared rows are disposed.
                         SystemGroup.Height = 200;
+                        Control[] cleared = flowLayoutPanel20.Controls.Cast<Control>().ToArray();
                         flowLayoutPanel20.Controls.Clear();
+                        foreach (Control control in cleared) { control.Dispose(); }
                         flowLayoutPanel18.Controls.Add(flowLayoutPanel_adapters);
                     }));
                 }
-                // Waits until Performance.Init has filled the processor and memory fields; if any
-                // stays empty or zero this loop never ends.
-                while ((Performance.CPU.Name == "") || (Performance.CPU.CacheL3 == 0) || (Performance.Memory.MemoryDevices == 0)) { Thread.Sleep(50); }
+                // Waits until Performance.Init has filled the processor name. A processor without
+                // an L3 cache and a machine that reports no memory slots show zeros.
+                while (Performance.CPU.Name == "") { Thread.Sleep(50); }
                 int padding_width = 320;
                 AddMenuSystemInfo("Процессор " + Performance.CPU.Name, "Ядер", string.Format("{0}", Performance.CPU.CoreCount), padding_width, 50, 0, 0);
                 AddMenuSystemInfo("Процессор " + Performance.CPU.Name, "Логических ядер", string.Format("{0}", Environment.ProcessorCount), padding_width, 50, 0, 0);

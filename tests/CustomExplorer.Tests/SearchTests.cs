@@ -193,6 +193,8 @@ namespace CustomExplorer.Tests
                 // A search folder that cannot be listed, even by root here, is cached once however often it is searched.
                 string proc = "/proc/1/fdinfo/";
                 Find(app, 1, "x", proc);
+                // On a search thread too, the folder is cached and the program goes on.
+                app.Get<CheckBox>("checkBox19").Checked = true;
                 Find(app, 1, "x", proc);
                 Assert.Equal(new[] { bad, proc }, app.Get<List<string>>("BlackList"));
                 app.KeepIcon();

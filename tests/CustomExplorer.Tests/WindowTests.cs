@@ -70,6 +70,10 @@ namespace CustomExplorer.Tests
                 Assert.True(app.Form.ShowInTaskbar && app.Get<bool>("OpenWindow"));
                 Assert.Equal("Скрыть", items[2].Text);
                 Assert.Contains(SettingsExplorer.Profile.FavoriteGroups, g => g.Name == "B");
+                // Activating a shown window keeps it maximized.
+                app.Form.WindowState = FormWindowState.Maximized;
+                app.Call("MainForm_Activated", null, EventArgs.Empty);
+                Assert.Equal(FormWindowState.Maximized, State(app.Form));
 
                 Process.Start("xdotool", "keydown ctrl+shift").WaitForExit();
                 try
