@@ -27,7 +27,7 @@ namespace CustomExplorer
     public static class MultiFolderPicker
     {
         /// <summary>
-        /// Returns the chosen folders joined by commas, "" when cancelled.
+        /// Returns the chosen folders joined by '|', "" when cancelled.
         /// </summary>
         public static string OpenFileBrowserDialog(bool multiselect)
         {

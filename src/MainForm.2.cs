@@ -667,7 +667,7 @@ namespace CustomExplorer
             {
                 // Controls.Clear removes the buttons without disposing them, so their background
                 // images and the buttons themselves are disposed here, and none paints a disposed
-                // image.
+                // image. An open group name panel goes with them, so AddGroup can open it again.
                 Control[] removed = FavoriteFolderPanel.Controls.Cast<Control>().ToArray();
                 this.FavoriteFolderPanel.Controls.Clear();
                 foreach (Control ctrl in removed)
@@ -678,6 +678,7 @@ namespace CustomExplorer
                     }
                     ctrl.Dispose();
                 }
+                this.temp = null;
             }));
 
             SetIconGroupFolder();
@@ -911,13 +912,13 @@ namespace CustomExplorer
         }
 
         /// <summary>
-        /// The picker returns paths joined by commas. An empty first element is treated as a
-        /// cancelled dialog.
+        /// The picker returns paths joined by '|', which no Windows path holds (a folder name may
+        /// hold a comma). An empty first element is treated as a cancelled dialog.
         /// </summary>
         private void AddFolder()
         {
 
-            var temp = MultiFolderPicker.OpenFileBrowserDialog(true).Split(',');
+            var temp = MultiFolderPicker.OpenFileBrowserDialog(true).Split('|');
 
 
             if (temp[0] != "")

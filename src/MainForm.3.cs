@@ -102,7 +102,7 @@ namespace CustomExplorer
         private string RoundByte(long Bytes)
         {
             // The thresholds are powers of 1024. For example, 1536 bytes gives "1.5 Кб". Any value
-            // of 1024^4 or more falls through and returns an empty string.
+            // of 1024^4 or more, such as a 2 TB disk, is shown in Тб.
             if (Bytes < Math.Pow(1024, 1))
             {
                 return $"{Bytes} Б";
@@ -119,7 +119,7 @@ namespace CustomExplorer
             {
                 return $"{Math.Round(Bytes / Math.Pow(1024, 3), 2)} Гб";
             }
-            return "";
+            return $"{Math.Round(Bytes / Math.Pow(1024, 4), 2)} Тб";
         }
 
         /// <summary>
@@ -479,6 +479,7 @@ namespace CustomExplorer
                     // Restart already sets the stopwatch to zero and starts it.
                     TimeToSpentFind.Restart();
                     TimeToSpentFind.Start();
+                    IndexListBox = -1;
                     listBox1.Items.Clear();
                     Tasks.Clear();
                     GC.Collect();

@@ -363,9 +363,11 @@ namespace CustomExplorer
 
         private void button29_Click(object sender, EventArgs e)
         {
-            // Renames the selected profile, but never index 0. The new name is not checked against
-            // existing names, so two profiles can end up with the same name.
+            // Renames the selected profile, but never index 0. As in adding, a name another
+            // profile has is refused, since profiles are found by name.
             if (textBox6.Text == "" || listBox7.SelectedIndex == 0 || listBox7.SelectedIndex == -1)
+                return;
+            if (SettingsExplorer.Profiles.FirstOrDefault(i => i.Name == textBox6.Text) != null)
                 return;
 
             Profile profile = SettingsExplorer.Profiles.FirstOrDefault(i => i.Name == listBox7.SelectedItem.ToString());
@@ -725,7 +727,7 @@ namespace CustomExplorer
                     Clipboard.SetText(listBox1.SelectedItem.ToString());
                     // Remembers the index at the moment of copying. listBox1_SelectedIndexChanged
                     // restores it once if the selection changes, then clears the memory by setting
-                    // it to -1.
+                    // it to -1. A new search clears it too, as the index belongs to the old results.
                     IndexListBox = listBox1.SelectedIndex;
                 }
         }

@@ -762,9 +762,9 @@ namespace CustomExplorer
                 foreach (KeyValuePair<string, PropertyDataCollection> disk in Performance.Disk.PhDisk)
                 {
                     AddMenuSystemInfo("Физические диски", disk.Key, "", padding_width, 50, 0, 25);
-                    // Disk size comes from the WMI "Size" property as text and is parsed to long;
-                    // a missing value throws.
-                    AddMenuSystemInfo("Физические диски", "Емкость", RoundByte(long.Parse(disk.Value["Size"].Value.ToString())), padding_width, 100, 0, 25);
+                    // Disk size comes from the WMI "Size" property; a drive without media (an
+                    // empty card reader) has none and shows 0.
+                    AddMenuSystemInfo("Физические диски", "Емкость", RoundByte(Convert.ToInt64(disk.Value["Size"].Value)), padding_width, 100, 0, 25);
                 }
                 AddMenuSystemInfo("Логические диски", "Количество", string.Format("{0}", Performance.Disk.LgDisk.Count), padding_width, 50, 0, 25);
                 foreach (KeyValuePair<string, DriveInfo> disk in Performance.Disk.LgDisk)

@@ -86,7 +86,11 @@ namespace CustomExplorer.Tests
             app.Click("button2");
             Create("", "X_3_Click");
             Assert.Null(app.Get<Panel>("temp"));
+            // A redraw removes the open name panel; the button opens a new one.
             app.Click("button2");
+            app.Click("button1");
+            app.Click("button2");
+            Assert.Contains(app.Get<Panel>("temp"), Panel(app).Cast<Control>());
             Create("Work", "X_3_Click");
             app.Click("button2");
             Task<string> answer = App.Answer();
@@ -111,18 +115,18 @@ namespace CustomExplorer.Tests
         public void FoldersAreAddedThroughTheFolderDialog()
         {
             using App app = Start(() => P0.FavoriteGroups.Add(Group("G")));
-            string a = MakeDir("a"), b = MakeDir("b");
+            string a = MakeDir("a, 1"), b = MakeDir("b");
             PickFolder(a);
             app.Click("button3");
             FavoriteFolder added = P.FavoriteFolders.Single();
-            Assert.Equal((a, "a", null), (added.Path, added.Name, added.GroupName));
+            Assert.Equal((a, "a, 1", null), (added.Path, added.Name, added.GroupName));
             Assert.Equal(new[] { "G", a }, Shown(app));
-            Assert.Equal("a", Panel(app)[a].Text);
+            Assert.Equal("a, 1", Panel(app)[a].Text);
 
             PickFolder(a);
             Task<string> answer = App.Answer(DialogResult.No);
             app.Click("button3");
-            Assert.Contains("\"a\"", answer.Result);
+            Assert.Contains("\"a, 1\"", answer.Result);
             Assert.Single(P.FavoriteFolders);
 
             Open(app, "G");
@@ -343,6 +347,14 @@ namespace CustomExplorer.Tests
             Check("Основной", "Work", "B");
             app.Click("button28");
             Check("Основной", "Work");
+            // Another profile's name is refused, so deleting removes the selected profile.
+            Profile first = SettingsExplorer.Profiles[0];
+            list.SelectedIndex = 1;
+            name.Text = "Основной";
+            app.Click("button29");
+            list.SelectedIndex = 1;
+            app.Click("button28");
+            Assert.Same(first, SettingsExplorer.Profiles.Single());
         }
 
         [Fact]

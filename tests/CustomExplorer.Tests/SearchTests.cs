@@ -237,6 +237,12 @@ namespace CustomExplorer.Tests
                 }
                 App.Pump(300);
                 Assert.Equal(opened.OrderBy(s => s), app.Opened().OrderBy(s => s));
+                // An index copied from the old results is not restored into shorter new ones.
+                list.SelectedItem = file;
+                list.SelectedItem = file;
+                app.Call("listBox1_KeyDown", list, new KeyEventArgs(Keys.Control | Keys.C));
+                Assert.Equal(new[] { file }, Find(app, 1, "qfile", r));
+                list.SelectedIndex = 0;
             }
         }
 
