@@ -235,6 +235,10 @@ namespace CustomExplorer
         private void button4_Click_1(object sender, EventArgs e)
         {
             OpenMenuSettings();
+            // The page left open is opened again, so that its lists show the favourites as they are
+            // now and the move buttons index the same entries.
+            Control page = flowLayoutPanel2.Controls.Cast<Control>().FirstOrDefault(c => c.Visible);
+            if (page != null) OpenMenuOnName(page.Text);
             DownButtonNavigation(button4.Text);
         }
 

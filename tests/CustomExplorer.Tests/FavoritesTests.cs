@@ -230,6 +230,13 @@ namespace CustomExplorer.Tests
             Page(app, "Расположение");
             Assert.Empty(app.Get<ListBox>("listBox9").Items);
             app.Click("button40");
+            // Back through the settings button, the page no longer lists a group deleted meanwhile.
+            app.Click("button1");
+            Task<string> answer = App.Answer();
+            Menu(app, "G2", "удалитьToolStripMenuItem1_Click");
+            Assert.NotNull(answer.Result);
+            app.Click("button4");
+            Assert.Equal(new[] { "G1" }, app.Get<ListBox>("listBox2").Items.Cast<string>());
         }
 
         [Fact]
