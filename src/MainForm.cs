@@ -351,9 +351,9 @@ namespace CustomExplorer
 
         #region MainForm_Activated
         /// <summary>
-        /// OpenWindow is forced to false so ShowCloseWindow takes the show branch on activation of a
-        /// hidden window. Skipped while the tray menu is not yet built, and for a shown window, so
-        /// that a maximized one stays maximized.
+        /// Activating a hidden window (OpenWindow false) shows it through ShowCloseWindow. Skipped
+        /// while the tray menu is not yet built, and for a shown window, so that a maximized one
+        /// stays maximized.
         /// </summary>
         private void MainForm_Activated(object sender, EventArgs e)
         {
@@ -361,7 +361,6 @@ namespace CustomExplorer
             {
                 return;
             }
-            OpenWindow = false;
             ShowCloseWindow();
         }
         #endregion
