@@ -328,7 +328,7 @@ namespace CustomExplorer
             переместитьToolStripMenuItem.Click += переместитьToolStripMenuItem_Click;
             // удалитьToolStripMenuItem2
             удалитьToolStripMenuItem2.Text = "Удалить";
-            удалитьToolStripMenuItem2.Click += удалитьToolStripMenuItem_Click_1;
+            удалитьToolStripMenuItem2.Click += удалитьToolStripMenuItem2_Click;
             // настройкаРазмераToolStripMenuItem
             настройкаРазмераToolStripMenuItem.Text = "Настройка размера";
             настройкаРазмераToolStripMenuItem.Click += настройкаРазмераToolStripMenuItem_Click;
@@ -454,7 +454,7 @@ namespace CustomExplorer
             button1.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             button1.TabStop = false;
             button1.TextAlign = ContentAlignment.MiddleLeft;
-            button1.Click += button1_Click_1;
+            button1.Click += button1_Click;
             // button5
             button5.Location = new Point(0, 55);
             button5.Size = new Size(180, 45);
@@ -478,7 +478,7 @@ namespace CustomExplorer
             button10.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             button10.TabStop = false;
             button10.TextAlign = ContentAlignment.MiddleLeft;
-            button10.Click += button10_Click_1;
+            button10.Click += button10_Click;
             // button33
             button33.Location = new Point(0, 145);
             button33.Size = new Size(180, 45);
@@ -502,7 +502,7 @@ namespace CustomExplorer
             button4.Font = new Font("Microsoft Sans Serif", 11.25F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(204)));
             button4.TabStop = false;
             button4.TextAlign = ContentAlignment.MiddleLeft;
-            button4.Click += button4_Click_1;
+            button4.Click += button4_Click;
             // tabControl1
             tabControl1.Controls.AddRange(new Control[] { Groups, Find, Explorer, Perfomance, Settings });
             tabControl1.Appearance = TabAppearance.FlatButtons;
@@ -539,7 +539,7 @@ namespace CustomExplorer
             button2.FlatAppearance.BorderSize = 0;
             button2.FlatStyle = FlatStyle.Flat;
             button2.ForeColor = Color.White;
-            button2.Click += button2_Click_1;
+            button2.Click += button2_Click;
             // button3
             button3.Location = new Point(140, 7);
             button3.Size = new Size(130, 27);
@@ -553,7 +553,7 @@ namespace CustomExplorer
             FullPathCheckBox.AutoSize = true;
             FullPathCheckBox.Location = new Point(285, 12);
             FullPathCheckBox.Text = "Полный путь";
-            FullPathCheckBox.CheckedChanged += checkBox1_CheckedChanged;
+            FullPathCheckBox.CheckedChanged += FullPathCheckBox_CheckedChanged;
             // ProfilesComboBox
             ProfilesComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             ProfilesComboBox.Location = new Point(560, 10);
@@ -1136,7 +1136,7 @@ namespace CustomExplorer
             button11.Location = new Point(134, 52);
             button11.Size = new Size(125, 25);
             button11.Text = "Удалить";
-            button11.Click += button10_Click;
+            button11.Click += button11_Click;
             // listBox3
             listBox3.Location = new Point(282, 115);
             listBox3.Size = new Size(272, 108);
@@ -1303,47 +1303,47 @@ namespace CustomExplorer
             cbf_TopLeft.AutoCheck = false;
             cbf_TopLeft.Name = "cbf_TopLeft";
             cbf_TopLeft.Size = new Size(25, 25);
-            cbf_TopLeft.Click += cbf_2_Click;
+            cbf_TopLeft.Click += cbf_Click;
             // cbf_TopCenter
             cbf_TopCenter.AutoCheck = false;
             cbf_TopCenter.Name = "cbf_TopCenter";
             cbf_TopCenter.Size = new Size(25, 25);
-            cbf_TopCenter.Click += cbf_2_Click;
+            cbf_TopCenter.Click += cbf_Click;
             // cbf_TopRight
             cbf_TopRight.AutoCheck = false;
             cbf_TopRight.Name = "cbf_TopRight";
             cbf_TopRight.Size = new Size(25, 25);
-            cbf_TopRight.Click += cbf_2_Click;
+            cbf_TopRight.Click += cbf_Click;
             // cbf_MiddleLeft
             cbf_MiddleLeft.AutoCheck = false;
             cbf_MiddleLeft.Name = "cbf_MiddleLeft";
             cbf_MiddleLeft.Size = new Size(25, 25);
-            cbf_MiddleLeft.Click += cbf_2_Click;
+            cbf_MiddleLeft.Click += cbf_Click;
             // cbf_MiddleCenter
             cbf_MiddleCenter.AutoCheck = false;
             cbf_MiddleCenter.Name = "cbf_MiddleCenter";
             cbf_MiddleCenter.Size = new Size(25, 25);
-            cbf_MiddleCenter.Click += cbf_2_Click;
+            cbf_MiddleCenter.Click += cbf_Click;
             // cbf_MiddleRight
             cbf_MiddleRight.AutoCheck = false;
             cbf_MiddleRight.Name = "cbf_MiddleRight";
             cbf_MiddleRight.Size = new Size(25, 25);
-            cbf_MiddleRight.Click += cbf_2_Click;
+            cbf_MiddleRight.Click += cbf_Click;
             // cbf_BottomLeft
             cbf_BottomLeft.AutoCheck = false;
             cbf_BottomLeft.Name = "cbf_BottomLeft";
             cbf_BottomLeft.Size = new Size(25, 25);
-            cbf_BottomLeft.Click += cbf_2_Click;
+            cbf_BottomLeft.Click += cbf_Click;
             // cbf_BottomCenter
             cbf_BottomCenter.AutoCheck = false;
             cbf_BottomCenter.Name = "cbf_BottomCenter";
             cbf_BottomCenter.Size = new Size(25, 25);
-            cbf_BottomCenter.Click += cbf_2_Click;
+            cbf_BottomCenter.Click += cbf_Click;
             // cbf_BottomRight
             cbf_BottomRight.AutoCheck = false;
             cbf_BottomRight.Name = "cbf_BottomRight";
             cbf_BottomRight.Size = new Size(25, 25);
-            cbf_BottomRight.Click += cbf_2_Click;
+            cbf_BottomRight.Click += cbf_Click;
             // flowLayoutPanel12
             flowLayoutPanel12.Controls.AddRange(new Control[] { cbg_TopLeft, cbg_TopCenter, cbg_TopRight, cbg_MiddleLeft, cbg_MiddleCenter, cbg_MiddleRight, cbg_BottomLeft, cbg_BottomCenter, cbg_BottomRight });
             flowLayoutPanel12.Location = new Point(240, 123);
@@ -1352,47 +1352,47 @@ namespace CustomExplorer
             cbg_TopLeft.AutoCheck = false;
             cbg_TopLeft.Name = "cbg_TopLeft";
             cbg_TopLeft.Size = new Size(25, 25);
-            cbg_TopLeft.Click += cbg_2_Click;
+            cbg_TopLeft.Click += cbg_Click;
             // cbg_TopCenter
             cbg_TopCenter.AutoCheck = false;
             cbg_TopCenter.Name = "cbg_TopCenter";
             cbg_TopCenter.Size = new Size(25, 25);
-            cbg_TopCenter.Click += cbg_2_Click;
+            cbg_TopCenter.Click += cbg_Click;
             // cbg_TopRight
             cbg_TopRight.AutoCheck = false;
             cbg_TopRight.Name = "cbg_TopRight";
             cbg_TopRight.Size = new Size(25, 25);
-            cbg_TopRight.Click += cbg_2_Click;
+            cbg_TopRight.Click += cbg_Click;
             // cbg_MiddleLeft
             cbg_MiddleLeft.AutoCheck = false;
             cbg_MiddleLeft.Name = "cbg_MiddleLeft";
             cbg_MiddleLeft.Size = new Size(25, 25);
-            cbg_MiddleLeft.Click += cbg_2_Click;
+            cbg_MiddleLeft.Click += cbg_Click;
             // cbg_MiddleCenter
             cbg_MiddleCenter.AutoCheck = false;
             cbg_MiddleCenter.Name = "cbg_MiddleCenter";
             cbg_MiddleCenter.Size = new Size(25, 25);
-            cbg_MiddleCenter.Click += cbg_2_Click;
+            cbg_MiddleCenter.Click += cbg_Click;
             // cbg_MiddleRight
             cbg_MiddleRight.AutoCheck = false;
             cbg_MiddleRight.Name = "cbg_MiddleRight";
             cbg_MiddleRight.Size = new Size(25, 25);
-            cbg_MiddleRight.Click += cbg_2_Click;
+            cbg_MiddleRight.Click += cbg_Click;
             // cbg_BottomLeft
             cbg_BottomLeft.AutoCheck = false;
             cbg_BottomLeft.Name = "cbg_BottomLeft";
             cbg_BottomLeft.Size = new Size(25, 25);
-            cbg_BottomLeft.Click += cbg_2_Click;
+            cbg_BottomLeft.Click += cbg_Click;
             // cbg_BottomCenter
             cbg_BottomCenter.AutoCheck = false;
             cbg_BottomCenter.Name = "cbg_BottomCenter";
             cbg_BottomCenter.Size = new Size(25, 25);
-            cbg_BottomCenter.Click += cbg_2_Click;
+            cbg_BottomCenter.Click += cbg_Click;
             // cbg_BottomRight
             cbg_BottomRight.AutoCheck = false;
             cbg_BottomRight.Name = "cbg_BottomRight";
             cbg_BottomRight.Size = new Size(25, 25);
-            cbg_BottomRight.Click += cbg_2_Click;
+            cbg_BottomRight.Click += cbg_Click;
             // button31
             button31.Location = new Point(345, 23);
             button31.Size = new Size(150, 70);
@@ -1463,7 +1463,7 @@ namespace CustomExplorer
             checkBox1.AutoSize = true;
             checkBox1.Location = new Point(290, 24);
             checkBox1.Text = "Без ограничения";
-            checkBox1.CheckedChanged += checkBox1_CheckedChanged_1;
+            checkBox1.CheckedChanged += checkBox1_CheckedChanged;
             // flowLayoutPanel8
             flowLayoutPanel8.Controls.AddRange(new Control[] { checkBox6, checkBox7, checkBox8, checkBox9, checkBox10, checkBox12, checkBox13, checkBox14 });
             flowLayoutPanel8.FlowDirection = FlowDirection.TopDown;

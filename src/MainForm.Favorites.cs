@@ -131,18 +131,18 @@ namespace CustomExplorer
                 MenuItem hide = new MenuItem();
                 hide.Name = "hide";
                 hide.Text = "Скрыть";
-                hide.Click += OnClick_1;
+                hide.Click += hide_Click;
 
                 MenuItem exit = new MenuItem();
                 exit.Name = "exit";
                 exit.Text = "Выход";
-                exit.Click += OnClick_2;
+                exit.Click += exit_Click;
 
                 MenuItem update = new MenuItem();
                 update.Name = "update";
                 update.Text = "Обновить";
 
-                update.Click += X_3_Click1;
+                update.Click += update_Click;
 
                 this.Invoke(new Action(() =>
                 {
@@ -167,7 +167,7 @@ namespace CustomExplorer
 
         }
 
-        private void X_3_Click1(object sender, EventArgs e)
+        private void update_Click(object sender, EventArgs e)
         {
             this.GetFavoriteFolder();
         }
@@ -452,7 +452,7 @@ namespace CustomExplorer
         /// sits at profile level; otherwise it is removed from the group with that name. If no such
         /// group exists, nothing changes.
         /// </summary>
-        private void удалитьToolStripMenuItem_Click_1(object sender, EventArgs e)
+        private void удалитьToolStripMenuItem2_Click(object sender, EventArgs e)
         {
             if (SettingsExplorer.AskForDeleteFolder && MessageBox.Show("Вы уверены что хотите удалить " + this.MenuShowButton.Text + "?", "Удаление", MessageBoxButtons.YesNo) == DialogResult.No)
             {
@@ -649,7 +649,7 @@ namespace CustomExplorer
         /// The context-menu handlers act on MenuShowButton. It is recorded on mouse-up, which
         /// happens before a menu item can be clicked.
         /// </summary>
-        private void X_MouseUp(object sender, MouseEventArgs e)
+        private void FavoriteButton_MouseUp(object sender, MouseEventArgs e)
         {
             this.MenuShowButton = (Button)sender;
         }
@@ -731,7 +731,7 @@ namespace CustomExplorer
                     }
 
                     button.ContextMenuStrip = this.contextMenuStripGroup;
-                    button.MouseUp += this.X_MouseUp;
+                    button.MouseUp += this.FavoriteButton_MouseUp;
                     button.Click += this.OpenGroup;
                     this.Invoke(new Action(() =>
                     {
@@ -767,7 +767,7 @@ namespace CustomExplorer
                     }
 
                     button.ContextMenuStrip = contextMenuStripFolder;
-                    button.MouseUp += this.X_MouseUp;
+                    button.MouseUp += this.FavoriteButton_MouseUp;
                     button.Tag = i;
                     button.TabStop = false;
                     button.TextAlign = SettingsExplorer.FolderAlignment;
@@ -813,7 +813,7 @@ namespace CustomExplorer
                     }
 
                     button.ContextMenuStrip = contextMenuLink;
-                    button.MouseUp += this.X_MouseUp;
+                    button.MouseUp += this.FavoriteButton_MouseUp;
                     button.Tag = i;
                     button.TabStop = false;
                     button.AutoEllipsis = true;
@@ -1022,8 +1022,8 @@ namespace CustomExplorer
             close.FlatAppearance.MouseDownBackColor =
                 Color.FromArgb(Navigation.BackColor.R - 25, Navigation.BackColor.G - 25, Navigation.BackColor.B - 25);
 
-            createButton.Click += X_3_Click;
-            close.Click += X_4_Click;
+            createButton.Click += CreateGroup_Click;
+            close.Click += CancelGroup_Click;
             tempBox.KeyDown += EnterCreate;
 
             temp.Controls.Add(tempBox);
@@ -1034,7 +1034,7 @@ namespace CustomExplorer
             tempBox.Focus();
         }
 
-        private void button2_Click_1(object sender, EventArgs e)
+        private void button2_Click(object sender, EventArgs e)
         {
             AddGroup();
         }
@@ -1042,7 +1042,7 @@ namespace CustomExplorer
         /// <summary>
         /// Resetting temp to null is what lets AddGroup open the panel again.
         /// </summary>
-        private void X_4_Click(object sender, EventArgs e)
+        private void CancelGroup_Click(object sender, EventArgs e)
         {
             this.temp.Dispose();
             this.temp = null;

@@ -36,7 +36,7 @@ namespace CustomExplorer
         /// <summary>
         /// Подтверждение создания группы по Y
         /// </summary>
-        private void X_3_Click(object sender, EventArgs e)
+        private void CreateGroup_Click(object sender, EventArgs e)
         {
             // An empty name closes the input panel without creating a group.
             if (tempBox.Text == "")
@@ -176,7 +176,7 @@ namespace CustomExplorer
         /// <summary>
         /// Проверка на фавориты
         /// </summary>
-        private void checkBox1_CheckedChanged(object sender, EventArgs e)
+        private void FullPathCheckBox_CheckedChanged(object sender, EventArgs e)
         {
             SettingsExplorer.FullPathCheckBox = FullPathCheckBox.Checked;
             GetFavoriteFolder();
@@ -204,7 +204,7 @@ namespace CustomExplorer
         /// <summary>
         /// Кнопка избранного
         /// </summary>
-        private void button1_Click_1(object sender, EventArgs e)
+        private void button1_Click(object sender, EventArgs e)
         {
             tabControl1.SelectedTab = tabControl1.TabPages["Groups"];
             Group = false;
@@ -232,7 +232,7 @@ namespace CustomExplorer
         /// <summary>
         /// Кнопка настроек
         /// </summary>
-        private void button4_Click_1(object sender, EventArgs e)
+        private void button4_Click(object sender, EventArgs e)
         {
             OpenMenuSettings();
             // The page left open is opened again, so that its lists show the favourites as they are

@@ -93,7 +93,7 @@ namespace CustomExplorer
             // The reload runs after the model has changed, so the removed item no longer appears.
             GetFavoriteFolder();
         }
-        private void button10_Click(object sender, EventArgs e)
+        private void button11_Click(object sender, EventArgs e)
         {
             DeleteBranch();
         }
@@ -149,7 +149,7 @@ namespace CustomExplorer
                 comboBox2.SelectedIndex = -1;
         }
 
-        private void checkBox1_CheckedChanged_1(object sender, EventArgs e)
+        private void checkBox1_CheckedChanged(object sender, EventArgs e)
         {
             // A MaxFind of -1 means the search has no limit. The warning shows only when moving
             // from a limit to no limit.

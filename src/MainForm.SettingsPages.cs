@@ -185,7 +185,7 @@ namespace CustomExplorer
 
         }
 
-        private void cbf_2_Click(object sender, EventArgs e)
+        private void cbf_Click(object sender, EventArgs e)
         {
             // Behaves like a radio group. All boxes in the panel are cleared, then the clicked box
             // gets its own toggled state. Clicking the checked box therefore leaves all boxes
@@ -219,9 +219,9 @@ namespace CustomExplorer
             button31.TextAlign = SettingsExplorer.FolderAlignment;
         }
 
-        private void cbg_2_Click(object sender, EventArgs e)
+        private void cbg_Click(object sender, EventArgs e)
         {
-            // The same radio-style logic as cbf_2_Click, for the group alignment boxes in
+            // The same radio-style logic as cbf_Click, for the group alignment boxes in
             // flowLayoutPanel12.
             CheckBox c = (CheckBox)sender;
             bool check = !c.Checked;
@@ -650,7 +650,7 @@ namespace CustomExplorer
             }
         }
 
-        private void button10_Click_1(object sender, EventArgs e)
+        private void button10_Click(object sender, EventArgs e)
         {
             tabControl1.SelectedTab = tabControl1.TabPages["Explorer"];
             DownButtonNavigation(button10.Text);

@@ -290,8 +290,8 @@ namespace CustomExplorer
         }
         #endregion
 
-        #region OnClick_2
-        private void OnClick_2(object sender, EventArgs e)
+        #region exit_Click
+        private void exit_Click(object sender, EventArgs e)
         {
             CloseProgramm();
         }
@@ -342,8 +342,8 @@ namespace CustomExplorer
         }
         #endregion
 
-        #region OnClick_1
-        private void OnClick_1(object sender, EventArgs e)
+        #region hide_Click
+        private void hide_Click(object sender, EventArgs e)
         {
             ShowCloseWindow();
         }
@@ -809,7 +809,7 @@ namespace CustomExplorer
                     menu_lb.TabStop = true;
                     menu_lb.Text = "Обновить";
                     menu_lb.VisitedLinkColor = Color.White;
-                    menu_lb.LinkClicked += Menu_lb_LinkClicked1;
+                    menu_lb.LinkClicked += Refresh_LinkClicked;
                     menu_lb.MouseEnter += linkLabel5_MouseEnter;
                     menu_lb.MouseLeave += linkLabel5_MouseLeave;
                     // Adds the link's full height including its margin so the group keeps room for
@@ -832,8 +832,8 @@ namespace CustomExplorer
         }
         #endregion
 
-        #region Menu_lb_LinkClicked1
-        private void Menu_lb_LinkClicked1(object sender, LinkLabelLinkClickedEventArgs e)
+        #region Refresh_LinkClicked
+        private void Refresh_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             GetPerformance();
         }

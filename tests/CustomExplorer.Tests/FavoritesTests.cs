@@ -84,14 +84,14 @@ namespace CustomExplorer.Tests
                 app.Call(handler, null, new KeyEventArgs(Keys.Return));
             }
             app.Click("button2");
-            Create("", "X_3_Click");
+            Create("", "CreateGroup_Click");
             Assert.Null(app.Get<Panel>("temp"));
             // A redraw removes the open name panel; the button opens a new one.
             app.Click("button2");
             app.Click("button1");
             app.Click("button2");
             Assert.Contains(app.Get<Panel>("temp"), Panel(app).Cast<Control>());
-            Create("Work", "X_3_Click");
+            Create("Work", "CreateGroup_Click");
             app.Click("button2");
             Task<string> answer = App.Answer();
             Create("Work", "EnterCreate");
@@ -144,7 +144,7 @@ namespace CustomExplorer.Tests
             string x = Full("x");
             Open(app, x);
             Wait(() => app.Opened().Contains("explorer: " + x));
-            Menu(app, x, "удалитьToolStripMenuItem_Click_1");
+            Menu(app, x, "удалитьToolStripMenuItem2_Click");
             Assert.Empty(Shown(app));
         }
 
@@ -411,8 +411,8 @@ namespace CustomExplorer.Tests
                 Task<string> answer = App.Answer();
                 Box(app, "checkBox1").Checked = true;
                 Assert.Contains("зависать", answer.Result);
-                app.Call("cbf_2_Click", Box(app, "cbf_TopLeft"), EventArgs.Empty);
-                app.Call("cbg_2_Click", Box(app, "cbg_BottomRight"), EventArgs.Empty);
+                app.Call("cbf_Click", Box(app, "cbf_TopLeft"), EventArgs.Empty);
+                app.Call("cbg_Click", Box(app, "cbg_BottomRight"), EventArgs.Empty);
                 Assert.Equal(expected, Settings());
                 app.KeepIcon();
                 app.Form.Close();
@@ -456,7 +456,7 @@ namespace CustomExplorer.Tests
             using App app = Start(In(NewDir(old)));
             Assert.Equal("G", P.FavoriteGroups[0].Paths[0].GroupName);
             Open(app, "G");
-            Menu(app, "/", "удалитьToolStripMenuItem_Click_1");
+            Menu(app, "/", "удалитьToolStripMenuItem2_Click");
             Assert.Empty(P.FavoriteGroups[0].Paths);
             Assert.Empty(Shown(app));
         }

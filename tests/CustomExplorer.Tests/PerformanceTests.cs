@@ -99,7 +99,7 @@ namespace CustomExplorer.Tests
                 Assert.Contains(list.Controls[cpu.Text].Controls.Cast<Control>(), p => p.Controls[0].Text == "Ядер" && p.Controls[1].Text == Performance.CPU.CoreCount.ToString());
                 app.Call("Menu_lb_LinkClicked", cpu, null);
                 Assert.False(list.Controls[cpu.Text].Visible);
-                app.Call("Menu_lb_LinkClicked1", refresh, null);
+                app.Call("Refresh_LinkClicked", refresh, null);
                 Assert.True(App.WaitFor(() => links().Any(l => l.Text == "Обновить" && l != refresh), 30000));
                 check();
             }
