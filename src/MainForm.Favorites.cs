@@ -678,7 +678,7 @@ namespace CustomExplorer
                     }
                     ctrl.Dispose();
                 }
-                this.temp = null;
+                this.GroupNamePanel = null;
             }));
 
             SetIconGroupFolder();
@@ -918,12 +918,12 @@ namespace CustomExplorer
         private void AddFolder()
         {
 
-            var temp = MultiFolderPicker.OpenFileBrowserDialog(true).Split('|');
+            var paths = MultiFolderPicker.OpenFileBrowserDialog(true).Split('|');
 
 
-            if (temp[0] != "")
+            if (paths[0] != "")
             {
-                foreach (var path in temp)
+                foreach (var path in paths)
                 {
                     if (Group)
                     {
@@ -936,8 +936,8 @@ namespace CustomExplorer
                                 // A duplicate path is added only after the user confirms. The
                                 // display name is the last path segment: "C:\Work\Docs" becomes
                                 // "Docs".
-                                FavoriteFolder temp2 = i.Paths.FirstOrDefault(j => j.Path == path);
-                                if (temp2 == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                                FavoriteFolder existing = i.Paths.FirstOrDefault(j => j.Path == path);
+                                if (existing == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
                                 {
 
                                     FavoriteFolder Folder = new FavoriteFolder();
@@ -957,8 +957,8 @@ namespace CustomExplorer
                     else
                     {
                         FavoriteFolder Folder = new FavoriteFolder();
-                        FavoriteFolder temp2 = SettingsExplorer.Profile.FavoriteFolders.FirstOrDefault(j => j.Path == path);
-                        if (temp2 == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
+                        FavoriteFolder existing = SettingsExplorer.Profile.FavoriteFolders.FirstOrDefault(j => j.Path == path);
+                        if (existing == null || MessageBox.Show("Такая папка \"" + Path.GetFileName(path) + "\" уже добавлена! Хотите еще раз ее добавить?", "Группы и папки", MessageBoxButtons.YesNo) == DialogResult.Yes)
                         {
                             Folder.Path = path;
                             Folder.Name = Path.GetFileName(path);
@@ -979,17 +979,17 @@ namespace CustomExplorer
         }
 
         /// <summary>
-        /// Shows an inline panel for naming a new group. Only one can be open at a time: while temp
-        /// is non-null, further calls do nothing.
+        /// Shows an inline panel for naming a new group. Only one can be open at a time: while
+        /// GroupNamePanel is non-null, further calls do nothing.
         /// </summary>
         private void AddGroup()
         {
-            if (this.temp != null) return;
-            this.temp = new Panel();
-            this.tempBox = new TextBox();
-            temp.Width = 90;
-            temp.Height = 90;
-            tempBox.Width = temp.Width;
+            if (this.GroupNamePanel != null) return;
+            this.GroupNamePanel = new Panel();
+            this.GroupNameBox = new TextBox();
+            GroupNamePanel.Width = 90;
+            GroupNamePanel.Height = 90;
+            GroupNameBox.Width = GroupNamePanel.Width;
             var createButton = new Button();
             createButton.Text = "Создать";
             createButton.Width = 70;
@@ -997,7 +997,7 @@ namespace CustomExplorer
             createButton.Left = 8;
             // The buttons are stacked 5 pixels apart below the text box: Create sits at the box
             // height plus 5, and Cancel at Create's top plus 25 plus 5.
-            createButton.Top = tempBox.Height + 5;
+            createButton.Top = GroupNameBox.Height + 5;
             createButton.FlatStyle = FlatStyle.Flat;
             createButton.TabStop = false;
             createButton.FlatAppearance.BorderSize = 0;
@@ -1024,14 +1024,14 @@ namespace CustomExplorer
 
             createButton.Click += CreateGroup_Click;
             close.Click += CancelGroup_Click;
-            tempBox.KeyDown += EnterCreate;
+            GroupNameBox.KeyDown += EnterCreate;
 
-            temp.Controls.Add(tempBox);
-            temp.Controls.Add(createButton);
-            temp.Controls.Add(close);
-            temp.BorderStyle = BorderStyle.FixedSingle;
-            FavoriteFolderPanel.Controls.Add(temp);
-            tempBox.Focus();
+            GroupNamePanel.Controls.Add(GroupNameBox);
+            GroupNamePanel.Controls.Add(createButton);
+            GroupNamePanel.Controls.Add(close);
+            GroupNamePanel.BorderStyle = BorderStyle.FixedSingle;
+            FavoriteFolderPanel.Controls.Add(GroupNamePanel);
+            GroupNameBox.Focus();
         }
 
         private void button2_Click(object sender, EventArgs e)
@@ -1040,12 +1040,12 @@ namespace CustomExplorer
         }
 
         /// <summary>
-        /// Resetting temp to null is what lets AddGroup open the panel again.
+        /// Resetting GroupNamePanel to null is what lets AddGroup open the panel again.
         /// </summary>
         private void CancelGroup_Click(object sender, EventArgs e)
         {
-            this.temp.Dispose();
-            this.temp = null;
+            this.GroupNamePanel.Dispose();
+            this.GroupNamePanel = null;
         }
     }
 }

@@ -39,28 +39,28 @@ namespace CustomExplorer
         private void CreateGroup_Click(object sender, EventArgs e)
         {
             // An empty name closes the input panel without creating a group.
-            if (tempBox.Text == "")
+            if (GroupNameBox.Text == "")
             {
-                temp.Dispose();
-                temp = null;
+                GroupNamePanel.Dispose();
+                GroupNamePanel = null;
                 return;
             }
             GroupFavoriteFolder favorite = new GroupFavoriteFolder();
 
             foreach (GroupFavoriteFolder gff in SettingsExplorer.Profile.FavoriteGroups)
             {
-                if (gff.Name == tempBox.Text)
+                if (gff.Name == GroupNameBox.Text)
                 {
                     MessageBox.Show("Такая группа уже есть!", "Информация");
                     return;
                 }
             }
 
-            // The name is read from the first control of the temp panel.
-            favorite.Name = temp.Controls[0].Text;
+            // The name is read from the first control of GroupNamePanel.
+            favorite.Name = GroupNamePanel.Controls[0].Text;
             SettingsExplorer.Profile.FavoriteGroups.Add(favorite);
-            temp.Dispose();
-            temp = null;
+            GroupNamePanel.Dispose();
+            GroupNamePanel = null;
             GetFavoriteFolder();
         }
 
@@ -71,27 +71,27 @@ namespace CustomExplorer
         {
             if (e.KeyCode == Keys.Return)
             {
-                if (tempBox.Text == "")
+                if (GroupNameBox.Text == "")
                 {
-                    temp.Dispose();
-                    temp = null;
+                    GroupNamePanel.Dispose();
+                    GroupNamePanel = null;
                     return;
                 }
                 GroupFavoriteFolder favorite = new GroupFavoriteFolder();
 
                 foreach (GroupFavoriteFolder gff in SettingsExplorer.Profile.FavoriteGroups)
                 {
-                    if (gff.Name == tempBox.Text)
+                    if (gff.Name == GroupNameBox.Text)
                     {
                         MessageBox.Show("Такая группа уже есть!", "Информация");
                         return;
                     }
                 }
 
-                favorite.Name = temp.Controls[0].Text;
+                favorite.Name = GroupNamePanel.Controls[0].Text;
                 SettingsExplorer.Profile.FavoriteGroups.Add(favorite);
-                temp.Dispose();
-                temp = null;
+                GroupNamePanel.Dispose();
+                GroupNamePanel = null;
                 GetFavoriteFolder();
             }
         }

@@ -29,8 +29,8 @@ namespace CustomExplorer
         bool Group;
         string NameGroup = "";
         Button MenuShowButton;
-        Panel temp;
-        TextBox tempBox;
+        Panel GroupNamePanel;
+        TextBox GroupNameBox;
         Image ImageGroup;
         Image ImageFolder;
         double TimeToStart;

@@ -80,17 +80,17 @@ namespace CustomExplorer.Tests
             string top = Full("top");
             void Create(string name, string handler)
             {
-                app.Get<TextBox>("tempBox").Text = name;
+                app.Get<TextBox>("GroupNameBox").Text = name;
                 app.Call(handler, null, new KeyEventArgs(Keys.Return));
             }
             app.Click("button2");
             Create("", "CreateGroup_Click");
-            Assert.Null(app.Get<Panel>("temp"));
+            Assert.Null(app.Get<Panel>("GroupNamePanel"));
             // A redraw removes the open name panel; the button opens a new one.
             app.Click("button2");
             app.Click("button1");
             app.Click("button2");
-            Assert.Contains(app.Get<Panel>("temp"), Panel(app).Cast<Control>());
+            Assert.Contains(app.Get<Panel>("GroupNamePanel"), Panel(app).Cast<Control>());
             Create("Work", "CreateGroup_Click");
             app.Click("button2");
             Task<string> answer = App.Answer();
