@@ -115,9 +115,9 @@ namespace CustomExplorer
             file.Close();
             FileInfo fileInfo = new FileInfo(path);
             file = new FileStream(path, FileMode.Open);
-            // While fgh is set, no run has been stored yet, so the first differing block starts a
-            // run without emitting one.
-            bool fgh = true;
+            // While firstBlock is set, no run has been stored yet, so the first differing block starts
+            // a run without emitting one.
+            bool firstBlock = true;
             List<byte> newBytes = new List<byte>();
             byte[] items = new byte[LenByteWord];
 
@@ -135,13 +135,13 @@ namespace CustomExplorer
                     // The first block always starts a run, even when it matches the zeroed
                     // saveItems. A run whose count fills LenByteNumber bytes is closed, and the
                     // same block starts a new one.
-                    if(fgh || saveItems[i] != items[i] || count == (1 << 8 * LenByteNumber) - 1)
+                    if(firstBlock || saveItems[i] != items[i] || count == (1 << 8 * LenByteNumber) - 1)
                     {
-                        if(fgh)
+                        if(firstBlock)
                         {
                             count = 0;
                             items.CopyTo(saveItems, 0);
-                            fgh = false;
+                            firstBlock = false;
                             // Setting i to the length ends the byte comparison once one difference
                             // is found.
                             i = items.Length;
@@ -208,13 +208,13 @@ namespace CustomExplorer
 
         public static void test1(string path)
         {
-            string compressedFile = "test.txt";
-            string sourceFile = "test.arc";
+            string sourceFile = "test.txt";
+            string compressedFile = "test.arc";
             string targetFile = "test_2.txt";
 
             // test.txt is packed into test.arc, then restored into test_2.txt.
-            Compression.Compress(compressedFile, sourceFile);
-            Compression.Decompress(sourceFile, targetFile);
+            Compression.Compress(sourceFile, compressedFile);
+            Compression.Decompress(compressedFile, targetFile);
         }
     }
 }

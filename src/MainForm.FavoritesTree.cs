@@ -23,9 +23,9 @@ namespace CustomExplorer
 
             // Tag is read dynamically because groups, folders and links share no shown base type;
             // each is told apart by its ID field: 1 group, 0 folder, 2 link.
-            dynamic Tag = treeView1.SelectedNode.Tag;
-            Console.WriteLine(Tag.ID);
-            if (Tag.ID == 1)
+            dynamic selected = treeView1.SelectedNode.Tag;
+            Console.WriteLine(selected.ID);
+            if (selected.ID == 1)
             {
                 GroupFavoriteFolder favoriteGroup = (GroupFavoriteFolder)treeView1.SelectedNode.Tag;
                 textBox4.Text = favoriteGroup.Name;
@@ -35,7 +35,7 @@ namespace CustomExplorer
                 listBox3.Items.Add($"Имя: {treeView1.SelectedNode.Name}");
                 listBox3.Items.Add($"Количество папок: {favoriteGroup.Paths.Count()}");
             }
-            else if (Tag.ID == 0)
+            else if (selected.ID == 0)
             {
                 FavoriteFolder favoriteFolder = (FavoriteFolder)treeView1.SelectedNode.Tag;
                 checkBox25.Checked = favoriteFolder.WidgetView;
@@ -43,7 +43,7 @@ namespace CustomExplorer
                 listBox3.Items.Add($"Имя: {treeView1.SelectedNode.Text}");
                 listBox3.Items.Add($"Путь: {treeView1.SelectedNode.Name}");
             }
-            else if (Tag.ID == 2)
+            else if (selected.ID == 2)
             {
                 FavoriteLink favoriteLink = (FavoriteLink)treeView1.SelectedNode.Tag;
                 checkBox25.Checked = favoriteLink.WidgetView;

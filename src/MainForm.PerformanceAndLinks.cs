@@ -34,11 +34,11 @@ namespace CustomExplorer
                         // this tick while memory and CPU still refresh.
                         foreach (var dev in Performance.AdapterNetworkInterface.GetAdapters())
                         {
-                            var Panel = flowLayoutPanel18.Controls.Find(dev.Key, false)[0];
-                            var Text = Panel.Controls.Find("Speed", false)[0];
+                            var panel = flowLayoutPanel18.Controls.Find(dev.Key, false)[0];
+                            var speed = panel.Controls.Find("Speed", false)[0];
                             // dev.Value[1] is shown after "О:" and dev.Value[0] after "П:", so the
                             // index order decides which rate gets which label.
-                            Invoke(new Action(() => {Text.Text = "О:" + RoundByte(dev.Value[1]) + "/c. П:" + RoundByte(dev.Value[0]) + "/c.";}));
+                            Invoke(new Action(() => {speed.Text = "О:" + RoundByte(dev.Value[1]) + "/c. П:" + RoundByte(dev.Value[0]) + "/c.";}));
                         }
                     }
                     catch { }
@@ -122,8 +122,8 @@ namespace CustomExplorer
         }
         private void button34_Click(object sender, EventArgs e)
         {
-            var Button = (Button)sender;
-            OpenPerformance(Button.Tag.ToString());
+            var button = (Button)sender;
+            OpenPerformance(button.Tag.ToString());
         }
         private void checkBox22_CheckedChanged(object sender, EventArgs e)
         {

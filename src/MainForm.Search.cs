@@ -379,81 +379,81 @@ namespace CustomExplorer
 
         public static string[] GetBlackList()
         {
-            // lw is the root of the system drive and already ends in a separator, so the folder
-            // names below can be appended to it directly. The separator added keeps a path to take
-            // the root of where SystemDirectory is empty (Mono), giving "/".
-            string lw = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
+            // system_root is the root of the system drive and already ends in a separator, so the
+            // folder names below can be appended to it directly. The separator added keeps a path to
+            // take the root of where SystemDirectory is empty (Mono), giving "/".
+            string system_root = Path.GetPathRoot(Environment.SystemDirectory + Path.DirectorySeparatorChar);
 
             // Entries are matched exactly against the full paths returned by
             // Directory.GetDirectories, so spelling and casing must agree with what the file
             // system returns.
-            string[] L_B = new string[]
+            string[] black_list = new string[]
             {
-                $@"{lw}Windows",
-                $@"{lw}Program Files",
-                $@"{lw}Program Files (x86)",
+                $@"{system_root}Windows",
+                $@"{system_root}Program Files",
+                $@"{system_root}Program Files (x86)",
                 $@"{Environment.GetEnvironmentVariable("temp")}",
                 $@"{Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData).Replace(@"\Roaming", "")}",
-                $@"{lw}ProgramData\Packages",
-                $@"{lw}ProgramData\Microsoft",
-                $@"{lw}Users\All Users\Microsoft",
-                $@"{lw}Users\Все пользователи\Microsoft",
-                $@"{lw}Users\All Users",
-                $@"{lw}Users\Все пользователи"
+                $@"{system_root}ProgramData\Packages",
+                $@"{system_root}ProgramData\Microsoft",
+                $@"{system_root}Users\All Users\Microsoft",
+                $@"{system_root}Users\Все пользователи\Microsoft",
+                $@"{system_root}Users\All Users",
+                $@"{system_root}Users\Все пользователи"
             };
 
             // A setting that is turned off blanks its entry rather than removing it. This keeps
             // every index at a fixed position, which the index-based lines below rely on.
             if (!SettingsExplorer.ExcludeFolderWindows)
             {
-                L_B[0] = "";
+                black_list[0] = "";
             }
             if (!SettingsExplorer.ExcludeFolderProgramFiles)
             {
-                L_B[1] = "";
+                black_list[1] = "";
             }
             if (!SettingsExplorer.ExcludeFolderProgramFilesx86)
             {
-                L_B[2] = "";
+                black_list[2] = "";
             }
             if (!SettingsExplorer.ExcludeFolderTemp)
             {
-                L_B[3] = "";
+                black_list[3] = "";
             }
             if (!SettingsExplorer.ExcludeFolderAppData)
             {
-                L_B[4] = "";
+                black_list[4] = "";
             }
             if (!SettingsExplorer.ExcludeFolderPackages)
             {
-                L_B[5] = "";
+                black_list[5] = "";
             }
             // Indexes 6, 7 and 8 are all governed by ExcludeFolderMicrosoft. Indexes 7 and 8 are
             // the English and Russian spellings of the same shared folder.
             if (!SettingsExplorer.ExcludeFolderMicrosoft)
             {
-                L_B[6] = "";
+                black_list[6] = "";
             }
             if (!SettingsExplorer.ExcludeFolderMicrosoft)
             {
-                L_B[7] = "";
+                black_list[7] = "";
             }
             if (!SettingsExplorer.ExcludeFolderMicrosoft)
             {
-                L_B[8] = "";
+                black_list[8] = "";
             }
             // Indexes 9 and 10 are both governed by ExcludeFolderAllUsers, again covering both
             // spellings.
             if (!SettingsExplorer.ExcludeFolderAllUsers)
             {
-                L_B[9] = "";
+                black_list[9] = "";
             }
             if (!SettingsExplorer.ExcludeFolderAllUsers)
             {
-                L_B[10] = "";
+                black_list[10] = "";
             }
 
-            return L_B;
+            return black_list;
         }
 
         // Начало поиска
