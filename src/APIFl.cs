@@ -6,7 +6,6 @@ namespace CustomExplorer
     {
       public void StartFind(string RootPath )
       {
-            var P = string.Empty;
       }
       internal static void v(string path)
       {

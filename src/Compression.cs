@@ -105,7 +105,6 @@ namespace CustomExplorer
         {
             FileStream file = new FileStream(path, FileMode.Open);
 
-            Dictionary<int, int> ls = new Dictionary<int, int>();
             int count = 0;
 
             Console.WriteLine();

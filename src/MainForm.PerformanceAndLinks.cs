@@ -48,15 +48,15 @@ namespace CustomExplorer
                     long free = Performance.Memory.GetPhysicalAvailableMemory();
                     Invoke(new Action(() =>
                     {
-                        button35.Text = String.Format("Оперативная память\n{0}/{1} ({2}%)", RoundByte(Performance.Memory.Total - free), RoundByte(Performance.Memory.Total), Math.Round((float)(Performance.Memory.Total - free) / (float)Performance.Memory.Total * 100f, 1));
+                        button35.Text = String.Format("Оперативная память\n{0}/{1} ({2}%)", RoundByte(Performance.Memory.Total - free), RoundByte(Performance.Memory.Total), Math.Round((float)(Performance.Memory.Total - free) / Performance.Memory.Total * 100f, 1));
                         // Every tick appends a point and trims the oldest once the count passes
                         // MaxLenghtChart. This keeps a sliding window of 15 samples, and the X
                         // axis is fixed to the same width so the chart does not rescale.
                         chart1.ChartAreas[0].AxisX.Maximum = MaxLenghtChart;
                         chart2.ChartAreas[0].AxisX.Maximum = MaxLenghtChart;
-                        label31.Text = String.Format("{0} ({1} %)", RoundByte(Performance.Memory.Total - free), Math.Round((float)(Performance.Memory.Total - free) / (float)Performance.Memory.Total * 100f, 1));
-                        label20.Text = String.Format("{0} ({1} %)", RoundByte(free), Math.Round(100 - (float)(Performance.Memory.Total - free) / (float)Performance.Memory.Total * 100f, 1));
-                        chart1.Series[0].Points.AddY(Math.Round((float)(Performance.Memory.Total - free) / (float)Performance.Memory.Total * 100f, 1));
+                        label31.Text = String.Format("{0} ({1} %)", RoundByte(Performance.Memory.Total - free), Math.Round((float)(Performance.Memory.Total - free) / Performance.Memory.Total * 100f, 1));
+                        label20.Text = String.Format("{0} ({1} %)", RoundByte(free), Math.Round(100 - (float)(Performance.Memory.Total - free) / Performance.Memory.Total * 100f, 1));
+                        chart1.Series[0].Points.AddY(Math.Round((float)(Performance.Memory.Total - free) / Performance.Memory.Total * 100f, 1));
                         if (chart1.Series[0].Points.Count > MaxLenghtChart)
                         {
                             chart1.Series[0].Points.RemoveAt(0);
@@ -204,8 +204,8 @@ namespace CustomExplorer
                         try
                         {
                             Shell32.Shell shell = new Shell32.Shell();
-                            Shell32.Folder folder = shell.NameSpace((string)dir);
-                            Shell32.FolderItem folderItem = folder.ParseName((string)file);
+                            Shell32.Folder folder = shell.NameSpace(dir);
+                            Shell32.FolderItem folderItem = folder.ParseName(file);
                             if (folderItem != null)
                             {
                                 Shell32.ShellLinkObject link = (Shell32.ShellLinkObject)folderItem.GetLink;
@@ -315,12 +315,12 @@ namespace CustomExplorer
             // the profile list and the listbox, so their positions stay aligned index for index.
             // This assumes listBox10 lists the ungrouped links in profile order.
             if (listBox10.SelectedIndex == 0 || listBox10.SelectedIndex == -1) { return; }
-            FavoriteLink favor = SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex - 1];
-            SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex - 1] = SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex];
-            SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex] = favor;
-            object name = listBox10.Items[(int)listBox10.SelectedIndex - 1];
-            listBox10.Items[(int)listBox10.SelectedIndex - 1] = listBox10.Items[(int)listBox10.SelectedIndex];
-            listBox10.Items[(int)listBox10.SelectedIndex] = name;
+            FavoriteLink favor = SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex - 1];
+            SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex - 1] = SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex];
+            SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex] = favor;
+            object name = listBox10.Items[listBox10.SelectedIndex - 1];
+            listBox10.Items[listBox10.SelectedIndex - 1] = listBox10.Items[listBox10.SelectedIndex];
+            listBox10.Items[listBox10.SelectedIndex] = name;
             listBox10.SelectedIndex--;
         }
         private void button41_Click(object sender, EventArgs e)
@@ -328,12 +328,12 @@ namespace CustomExplorer
             // The last item cannot move down. The swap mirrors the move-up case, and the selection
             // follows the moved item.
             if (listBox10.SelectedIndex == listBox10.Items.Count - 1 || listBox10.SelectedIndex == -1) { return; }
-            FavoriteLink favor = SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex + 1];
-            SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex + 1] = SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex];
-            SettingsExplorer.Profile.FavoriteLink[(int)listBox10.SelectedIndex] = favor;
-            object name = listBox10.Items[(int)listBox10.SelectedIndex + 1];
-            listBox10.Items[(int)listBox10.SelectedIndex + 1] = listBox10.Items[(int)listBox10.SelectedIndex];
-            listBox10.Items[(int)listBox10.SelectedIndex] = name;
+            FavoriteLink favor = SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex + 1];
+            SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex + 1] = SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex];
+            SettingsExplorer.Profile.FavoriteLink[listBox10.SelectedIndex] = favor;
+            object name = listBox10.Items[listBox10.SelectedIndex + 1];
+            listBox10.Items[listBox10.SelectedIndex + 1] = listBox10.Items[listBox10.SelectedIndex];
+            listBox10.Items[listBox10.SelectedIndex] = name;
             listBox10.SelectedIndex++;
         }
         private void button40_Click(object sender, EventArgs e)
@@ -343,12 +343,12 @@ namespace CustomExplorer
             // while a group is selected there (SetFavoriteGroup clears both).
             GroupFavoriteFolder group = SettingsExplorer.Profile.FavoriteGroups.FirstOrDefault(i => i.Name == listBox8.SelectedItem.ToString());
             if (group == null) { return; }
-            FavoriteLink favor = group.FavoriteLink[(int)listBox9.SelectedIndex - 1];
-            group.FavoriteLink[(int)listBox9.SelectedIndex - 1] = group.FavoriteLink[(int)listBox9.SelectedIndex];
-            group.FavoriteLink[(int)listBox9.SelectedIndex] = favor;
-            object name = listBox9.Items[(int)listBox9.SelectedIndex - 1];
-            listBox9.Items[(int)listBox9.SelectedIndex - 1] = listBox9.Items[(int)listBox9.SelectedIndex];
-            listBox9.Items[(int)listBox9.SelectedIndex] = name;
+            FavoriteLink favor = group.FavoriteLink[listBox9.SelectedIndex - 1];
+            group.FavoriteLink[listBox9.SelectedIndex - 1] = group.FavoriteLink[listBox9.SelectedIndex];
+            group.FavoriteLink[listBox9.SelectedIndex] = favor;
+            object name = listBox9.Items[listBox9.SelectedIndex - 1];
+            listBox9.Items[listBox9.SelectedIndex - 1] = listBox9.Items[listBox9.SelectedIndex];
+            listBox9.Items[listBox9.SelectedIndex] = name;
             listBox9.SelectedIndex--;
         }
         private void button38_Click(object sender, EventArgs e)
@@ -356,12 +356,12 @@ namespace CustomExplorer
             if (listBox9.SelectedIndex == listBox9.Items.Count - 1 || listBox9.SelectedIndex == -1) { return; }
             GroupFavoriteFolder group = SettingsExplorer.Profile.FavoriteGroups.FirstOrDefault(i => i.Name == listBox8.SelectedItem.ToString());
             if (group == null) { return; }
-            FavoriteLink favor = group.FavoriteLink[(int)listBox9.SelectedIndex + 1];
-            group.FavoriteLink[(int)listBox9.SelectedIndex + 1] = group.FavoriteLink[(int)listBox9.SelectedIndex];
-            group.FavoriteLink[(int)listBox9.SelectedIndex] = favor;
-            object name = listBox9.Items[(int)listBox9.SelectedIndex + 1];
-            listBox9.Items[(int)listBox9.SelectedIndex + 1] = listBox9.Items[(int)listBox9.SelectedIndex];
-            listBox9.Items[(int)listBox9.SelectedIndex] = name;
+            FavoriteLink favor = group.FavoriteLink[listBox9.SelectedIndex + 1];
+            group.FavoriteLink[listBox9.SelectedIndex + 1] = group.FavoriteLink[listBox9.SelectedIndex];
+            group.FavoriteLink[listBox9.SelectedIndex] = favor;
+            object name = listBox9.Items[listBox9.SelectedIndex + 1];
+            listBox9.Items[listBox9.SelectedIndex + 1] = listBox9.Items[listBox9.SelectedIndex];
+            listBox9.Items[listBox9.SelectedIndex] = name;
             listBox9.SelectedIndex++;
         }
         private void toolStripMenuItem4_Click(object sender, EventArgs e)

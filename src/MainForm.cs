@@ -192,9 +192,9 @@ namespace CustomExplorer
             checkBox26.Checked = SettingsExplorer.UseWidget;
             numericUpDown7.Value = (decimal)SettingsExplorer.SizeFontFolder;
             numericUpDown8.Value = (decimal)SettingsExplorer.SizeFontGroup;
-            numericUpDown9.Value = (decimal)SettingsExplorer.TimeDeltaWidget;
+            numericUpDown9.Value = SettingsExplorer.TimeDeltaWidget;
             numericUpDown10.Value = (decimal)SettingsExplorer.SizeFontWidget;
-            numericUpDown11.Value = (decimal)SettingsExplorer.HeightFocusWidget;
+            numericUpDown11.Value = SettingsExplorer.HeightFocusWidget;
             // Opacity settings are stored as 0..1 and shown as percentages.
             numericUpDown12.Value = (decimal)(SettingsExplorer.OpacityWidget * 100);
             ((CheckBox)flowLayoutPanel11.Controls.Find("cbf_" + SettingsExplorer.FolderAlignment, false)[0]).Checked = true;
@@ -846,10 +846,10 @@ namespace CustomExplorer
         /// </summary>
         private void SetNotifFavoriteGroup()
         {
-            MenuItem profiles = (MenuItem)notifyIcon.ContextMenu.MenuItems.Find("profiles", false)[0];
+            MenuItem profiles = notifyIcon.ContextMenu.MenuItems.Find("profiles", false)[0];
             foreach (Profile profile in SettingsExplorer.Profiles)
             {
-                MenuItem profile_item = (MenuItem)profiles.MenuItems.Find(profile.Name, false)[0];
+                MenuItem profile_item = profiles.MenuItems.Find(profile.Name, false)[0];
                 foreach (GroupFavoriteFolder group_folder in profile.FavoriteGroups)
                 {
                     if(group_folder.Paths.Count != 0)
